@@ -1,0 +1,8 @@
+/*
+ * Delegate signature for the handler that performs a background worker's work.
+ */
+namespace Mivolin.Common.Utility.BackgroundWorker
+{
+    [CoverageEx]
+    public delegate void DoWorkEventHandler(object sender, DoWorkEventArgs e);
+}

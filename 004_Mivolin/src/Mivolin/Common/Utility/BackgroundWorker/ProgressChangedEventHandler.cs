@@ -1,0 +1,8 @@
+/*
+ * Delegate signature for handlers that receive a background worker's progress updates.
+ */
+namespace Mivolin.Common.Utility.BackgroundWorker
+{
+    [CoverageEx]
+    public delegate void ProgressChangedEventHandler(object sender, ProgressChangedEventArgs e);
+}

@@ -1,0 +1,18 @@
+/*
+ * Treats amount as cents, so 123456 becomes 1234.56 and, formatted with the current culture's N
+ * format, $1,234.56.
+ */
+using System;
+
+namespace Mivolin.Common.Utility
+{
+    public static class Format
+	{
+        public static string ToDollars(long amount)
+        {
+            float fAmount = amount;
+            fAmount /= 100.0F;
+            return "$" + Math.Round(fAmount, 2).ToString("N");
+        }
+	}
+}

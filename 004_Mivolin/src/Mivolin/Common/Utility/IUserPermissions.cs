@@ -1,0 +1,10 @@
+/*
+ * Exposes one flag telling whether the user is an administrator.
+ */
+namespace Mivolin.Common.Utility
+{
+    public interface IUserPermissions
+    {
+        bool IsAdministrator { get; }
+    }
+}

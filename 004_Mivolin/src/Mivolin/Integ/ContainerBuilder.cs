@@ -1,0 +1,68 @@
+using Castle.Core;
+using Castle.MicroKernel.Registration;
+using Castle.Windsor;
+using Mivolin.Common.Network;
+using Mivolin.Common.Utility;
+using Mivolin.Integ.Domain.Printing;
+using Mivolin.Integ.Domain.RequestManagers;
+using Mivolin.Integ.Domain.RequestManagers.Requests;
+using Mivolin.Integ.Domain.Utilities;
+using Mivolin.Integ.Presenters;
+using Mivolin.Integ.Presenters.SubPresenters;
+
+namespace Mivolin.Integ
+{
+    [CoverageEx]
+    internal class ContainerBuilder
+    {
+        /// <summary>
+        /// Builds the container that IoC is initialised with. It is called before every
+        /// transaction, so it has to be cheap to repeat when a parented container already exists.
+        /// </summary>
+        public IWindsorContainer Build()
+        {
+            // When the current container has a parent, it is reused as is and no new registrations
+            // are made.
+            if (IoC.Container != null && IoC.Container.Parent != null) return IoC.Container;
+
+            var windsorContainer = new WindsorContainer();
+
+            // The logging facility is added to the container before any component is registered.
+            windsorContainer.AddFacility<LoggingFacility>();
+            // Each interface maps to one implementation. Windsor's default lifestyle is singleton,
+            // so these are shared for the life of this container.
+            windsorContainer.Register(Component.For(typeof (IMivolinConfigurationProvider)).ImplementedBy(typeof (ConfigProviderImpl)));
+            windsorContainer.Register(Component.For(typeof (IStartTransactionRequestManager)).ImplementedBy(typeof (StartTransactionRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IUpdateRequestManager)).ImplementedBy(typeof (UpdateRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ICancelRequestManager)).ImplementedBy(typeof (CancelRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ISendInputRequestManager)).ImplementedBy(typeof (SendInputRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IReconciliationReportingRequestManager)).ImplementedBy(typeof (ReconciliationReportRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IManualSettlementRequestManager)).ImplementedBy(typeof (ManualSettlementRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ICompletionRequestManager)).ImplementedBy(typeof (CompletionRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ICompletionRequestManager)).ImplementedBy(typeof (CompletionRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ITransactionPrinter)).ImplementedBy(typeof (TransactionPrinter)));
+            windsorContainer.Register(Component.For(typeof (IWebRequestHelper)).ImplementedBy(typeof (WebRequestHelper)));
+            windsorContainer.Register(Component.For(typeof (IRequestFactory)).ImplementedBy(typeof (RequestFactory)));
+            windsorContainer.Register(Component.For(typeof (ICOMPrinter)).ImplementedBy(typeof (COMPrinter)));
+            windsorContainer.Register(Component.For(typeof (IQuestionPresenter)).ImplementedBy(typeof (QuestionPresenter)));
+            windsorContainer.Register(Component.For(typeof (IAPILog)).ImplementedBy(typeof (APILogger)));
+            windsorContainer.Register(Component.For(typeof (ITransactionIdProvider)).ImplementedBy(typeof (TransactionIdProvider)));
+            windsorContainer.Register(Component.For(typeof (IAfterpayPurchaseRequestManager)).ImplementedBy(typeof (AfterpayPurchaseRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IAfterpayRefundRequestManager)).ImplementedBy(typeof (AfterpayRefundRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IAfterpayActivatedDeviceRequestManager)).ImplementedBy(typeof (AfterpayActivatedDeviceRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IAfterpayActivatedDeviceChecker)).ImplementedBy(typeof (AfterpayActivatedDeviceChecker)));
+            windsorContainer.Register(Component.For(typeof (IStartTransactionPresenter)).ImplementedBy(typeof (StartTransactionPresenter)));
+            windsorContainer.Register(Component.For(typeof (ITerminalAdapterFormCreator)).ImplementedBy(typeof (TerminalAdapterFormCreator)));
+            windsorContainer.Register(Component.For(typeof (ICOMCaller)).ImplementedBy(typeof (COMCaller)));
+
+            // Presenters are registered by name as transient, so every resolve returns a fresh
+            // instance rather than one held over from an earlier transaction.
+            windsorContainer.AddComponentLifeStyle<MainPresenter>("MainPresenter", LifestyleType.Transient);
+            windsorContainer.AddComponentLifeStyle<ReportingPresenter>("ReportingPresenter", LifestyleType.Transient);
+            windsorContainer.AddComponentLifeStyle<SettlementPresenter>("SettlementPresenter", LifestyleType.Transient);
+            windsorContainer.AddComponentLifeStyle<CompletionPresenter>("CompletionPresenter", LifestyleType.Transient);
+
+            return windsorContainer;    
+        }
+    }
+}
