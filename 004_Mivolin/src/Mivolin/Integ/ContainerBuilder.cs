@@ -7,6 +7,7 @@ using Mivolin.Integ.Domain.Printing;
 using Mivolin.Integ.Domain.RequestManagers;
 using Mivolin.Integ.Domain.RequestManagers.Requests;
 using Mivolin.Integ.Domain.Utilities;
+using Mivolin.Integ.Domain.Utilities.LogUpload;
 using Mivolin.Integ.Presenters;
 using Mivolin.Integ.Presenters.SubPresenters;
 
@@ -39,10 +40,10 @@ namespace Mivolin.Integ
             windsorContainer.Register(Component.For(typeof (IReconciliationReportingRequestManager)).ImplementedBy(typeof (ReconciliationReportRequestManager)));
             windsorContainer.Register(Component.For(typeof (IManualSettlementRequestManager)).ImplementedBy(typeof (ManualSettlementRequestManager)));
             windsorContainer.Register(Component.For(typeof (ICompletionRequestManager)).ImplementedBy(typeof (CompletionRequestManager)));
-            windsorContainer.Register(Component.For(typeof (ICompletionRequestManager)).ImplementedBy(typeof (CompletionRequestManager)));
             windsorContainer.Register(Component.For(typeof (ITransactionPrinter)).ImplementedBy(typeof (TransactionPrinter)));
             windsorContainer.Register(Component.For(typeof (IWebRequestHelper)).ImplementedBy(typeof (WebRequestHelper)));
             windsorContainer.Register(Component.For(typeof (IRequestFactory)).ImplementedBy(typeof (RequestFactory)));
+            windsorContainer.Register(Component.For(typeof (ILogUploadRequestFactory)).ImplementedBy(typeof (LogUploadRequestFactory)));
             windsorContainer.Register(Component.For(typeof (ICOMPrinter)).ImplementedBy(typeof (COMPrinter)));
             windsorContainer.Register(Component.For(typeof (IQuestionPresenter)).ImplementedBy(typeof (QuestionPresenter)));
             windsorContainer.Register(Component.For(typeof (IAPILog)).ImplementedBy(typeof (APILogger)));

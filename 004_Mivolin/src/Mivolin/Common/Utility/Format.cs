@@ -8,7 +8,7 @@ namespace Mivolin.Common.Utility
 {
     public static class Format
 	{
-        public static string ToDollars(long amount)
+        public static string ToDollars(this long amount)
         {
             float fAmount = amount;
             fAmount /= 100.0F;

@@ -3,16 +3,6 @@ using Mivolin.Integ.Domain.RequestManagers.Responses;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("D087F3E3-BE62-4f79-BB89-F33C7BFFB246")]
-    public interface ICompletionResult
-    {
-        string GetResult();
-
-        IError GetError();
-
-        bool ErrorOccurred();
-    }
     
     /// <summary>
     /// Holds exactly one outcome: the error when the response reports one, otherwise the result

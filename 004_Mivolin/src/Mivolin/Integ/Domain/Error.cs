@@ -4,16 +4,6 @@ using System.Net;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("B424CBC4-C832-480d-BF9B-315A7B2192D0")]
-    public interface IError
-    {
-        string GetErrorMessage();
-
-        bool IsTransactionStarted();
-
-        String GetTransactionID();
-    }
     
     /// <summary>
     /// ClassInterfaceType.None exposes only IError to COM callers; the other members are for .NET

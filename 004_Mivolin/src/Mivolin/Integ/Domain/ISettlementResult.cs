@@ -23,5 +23,7 @@ namespace Mivolin.Integ.Domain
         IError GetError();
 
         Boolean ErrorOccurred();
+
+        String GetTerminalID();
     }
 }

@@ -2,26 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("582905D5-3D55-4a90-9402-7CD266272E87")]
-    public interface IPOSInformation
-    {
-        string GetSiteReference();
-
-        void SetSiteReference(string siteReference);
-
-        string GetProductVersion();
-
-        void SetProductVersion(string productVersion);
-
-        string GetProductName();
-
-        void SetProductName(string productName);
-
-        string GetProductVendor();
-
-        void SetProductVendor(string productVendor);
-    }
     
     /// <summary>
     /// Describes the POS product. The getters turn unset fields into empty strings, but Valid

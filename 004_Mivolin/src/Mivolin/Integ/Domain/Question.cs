@@ -3,22 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("91B6A7DA-CDFC-464a-9ADA-2FCD2FC8B5C7")]
-    public interface IQuestion
-    {
-        [ComVisible(true)]
-        string GetText();
-
-        [ComVisible(true)]
-        bool IsInErrorState();
-
-        [ComVisible(true)]
-        string[] GetAnswers();
-
-        [ComVisible(true)]
-        string GetAnswersCommaDelimited();
-    }
     
     /// <summary>
     /// An operator prompt with a fixed set of possible answers.

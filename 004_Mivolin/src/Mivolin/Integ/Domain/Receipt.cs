@@ -2,15 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("D22E1A78-1912-4E01-9314-18DE04C111B2" )]
-    public interface IReceipt
-    {
-        string GetText();
-
-        bool IsSignatureRequired();
-    }
-
     /// <summary>
     /// ClassInterfaceType.None exposes only IReceipt to COM.
     /// </summary>

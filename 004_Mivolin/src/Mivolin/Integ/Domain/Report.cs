@@ -2,15 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("2461A14D-14DC-4bcf-B3CB-EB31F7D32A3D")]
-    public interface IReport
-    {
-        string GetText();
-        string GetStatus();
-        Error GetError();
-    }
-
     /// <summary>
     /// A report holds either text or an error, depending on which constructor is used. In the error
     /// case the text is an empty string.

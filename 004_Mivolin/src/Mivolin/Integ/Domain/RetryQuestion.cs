@@ -3,12 +3,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("BE4A30D4-FE75-4EE5-8A4B-97ACAB33095D")]
-    public interface IRetryQuestion
-    {
-    }
-
     /// <summary>
     /// Always offers exactly Stop and Try Again and starts in the error state.
     /// </summary>

@@ -2,23 +2,6 @@ using System.Runtime.InteropServices;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid( "3F7117DE-45FA-4aa7-915B-81DA28015739" )]
-    public interface ISettlementResult
-    {
-        string GetCurrentTerminalBusinessDay();
-
-        string GetResult();
-
-        string GetMessage();
-
-        IError GetError();
-
-        bool ErrorOccurred();
-
-        string GetTerminalID();
-    }
-
     /// <summary>
     /// Holds either the settlement details or an error, depending on the constructor. The merchant
     /// and terminal IDs are kept in both cases.

@@ -3,12 +3,6 @@ using Mivolin.Integ.Domain.RequestManagers.Responses;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("157C6524-CAA8-4650-A0AB-D7699E36AF24")]
-    public interface ITabCompletionResult : ICompletionResult
-    {
-    }
-
     /// <summary>
     /// Adds a distinct COM type with no behavior of its own beyond CompletionResult.
     /// </summary>

@@ -3,11 +3,6 @@ using Mivolin.Integ.Domain.RequestManagers.Responses;
 
 namespace Mivolin.Integ.Domain
 {
-    [ComVisible(true)]
-    [Guid("B4FDC099-B12D-4e44-8832-9921F0E1DC0B")]
-    public interface ITipCompletionResult : ICompletionResult
-    {
-    }
     
     /// <summary>
     /// Adds a distinct COM type with no behavior of its own beyond CompletionResult.

@@ -1,6 +1,8 @@
 /*
  * Delegate signature for the handler that performs a background worker's work.
  */
+using System.ComponentModel;
+
 namespace Mivolin.Common.Utility.BackgroundWorker
 {
     [CoverageEx]

@@ -1,6 +1,8 @@
 /*
  * Delegate signature for handlers that receive a background worker's progress updates.
  */
+using System.ComponentModel;
+
 namespace Mivolin.Common.Utility.BackgroundWorker
 {
     [CoverageEx]

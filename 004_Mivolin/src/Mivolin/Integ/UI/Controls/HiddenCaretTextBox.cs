@@ -18,7 +18,7 @@ namespace Mivolin.Integ.UI.Controls {
         protected override void WndProc(ref Message m)
         {
             base.WndProc(ref m);
-            HideCaret(Handle); // hide it again after every WndProc call
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT) HideCaret(Handle); // hide it again after every WndProc call; Mono has no user32
         }
     }
 }

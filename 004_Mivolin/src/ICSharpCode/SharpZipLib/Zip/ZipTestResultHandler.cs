@@ -1,7 +1,0 @@
-namespace ICSharpCode.SharpZipLib.Zip
-{
-	/// <summary>
-	/// Delegate invoked during <see cref="ZipFile.TestArchive">testing</see> if supplied
-	/// </summary>
-	public delegate void ZipTestResultHandler(TestStatus status, string message);
-}

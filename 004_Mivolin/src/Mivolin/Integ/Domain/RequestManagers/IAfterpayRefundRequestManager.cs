@@ -1,0 +1,9 @@
+namespace Mivolin.Integ.Domain.RequestManagers
+{
+    /// <summary>
+    /// Sends an Afterpay refund to the payment gateway.
+    /// </summary>
+    public interface IAfterpayRefundRequestManager : IRequestManager
+    {
+    }
+}

@@ -1,0 +1,299 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using Mivolin.Integ.Domain;
+using Mivolin.Integ.Domain.RequestManagers.Requests;
+using Mivolin.Integ.Domain.Utilities;
+using Mivolin.Integ.Presenters;
+using Mivolin.Integ.UI.Controls;
+
+namespace Mivolin.Integ.UI
+{
+  /// <summary>
+  /// The transaction window: MainPresenter's view for one transaction. It shows the status, the
+  /// earlier messages and each question, and reports every receipt, the completion or the error to
+  /// the request's worker before it closes.
+  /// </summary>
+  public class TerminalAdapterMainForm : TerminalAdapterMainFormBaseClassToMakeDesignerWork, ITerminalAdapterView
+  {
+    /// <summary>
+    /// How long a signature question waits before the presenter answers YES itself.
+    /// </summary>
+    private const int AUTOMATIC_YES_WAIT = 60000;
+
+    private TransactionRequest _transactionRequest;
+    private Transaction _transaction;
+
+    private Label _lblStatus;
+    private TextBox _txtPreviousMessages;
+    private FlowLayoutPanel _pnlAnswers;
+    private Panel _pnlInput;
+    private HiddenCaretTextBox _txtInput;
+    private Button _btnSendInput;
+    private OnScreenKeyboard _keyboard;
+    private Button _btnCancel;
+    private Timer _tmrAutomaticYes;
+
+    public TerminalAdapterMainForm()
+    {
+      InitializeComponent();
+      _keyboard.SetTextClickHandler(KeyboardBtnClick);
+      _keyboard.SetBackspaceClickHandler(BackspaceClick);
+    }
+
+    public TransactionRequest TransactionRequest
+    {
+      get { return _transactionRequest; }
+      set { _transactionRequest = value; }
+    }
+
+    /// <summary>
+    /// The finished transaction, with its Error set when it ended in one; null until then.
+    /// </summary>
+    public Transaction Transaction
+    {
+      get { return _transaction; }
+    }
+
+    protected override void OnShown(EventArgs e)
+    {
+      base.OnShown(e);
+      Report(MivolinEvent.TransactionStarted, this);
+      // ContinueLastTransaction sets this when there is nothing it can continue.
+      if (_transactionRequest.LastTransactionError != null)
+        ErrorOccurred(_transactionRequest.LastTransactionError);
+      else
+        Presenter.StartTransactionOperation(_transactionRequest);
+    }
+
+    #region ITerminalAdapterView
+
+    public string PreviousMessages
+    {
+      set { _txtPreviousMessages.Text = value; }
+    }
+
+    public void ErrorOccurred(Error error)
+    {
+      _transaction = Presenter.Transaction;
+      _transaction.Error = error;
+      Report(MivolinEvent.ErrorOccurred, error);
+      Finish();
+    }
+
+    public void DisplayQuestion(IQuestion question)
+    {
+      RemoveQuestion();
+      _lblStatus.Text = question.GetText();
+      var answers = question.GetAnswers();
+      if (answers.Length == 0)
+      {
+        _txtInput.Text = string.Empty;
+        _pnlInput.Visible = true;
+      }
+      foreach (var answer in answers)
+      {
+        var button = new Button { Text = answer, AutoSize = true, MinimumSize = new Size(120, 50), Font = _btnCancel.Font };
+        button.Click += AnswerClick;
+        _pnlAnswers.Controls.Add(button);
+      }
+      // The presenter answers a signature check by itself when nobody does.
+      var newestReceipt = Presenter.Transaction.NewestReceipt;
+      if (Array.IndexOf(answers, "YES") >= 0 && newestReceipt != null && newestReceipt.SignatureRequired)
+        _tmrAutomaticYes.Start();
+    }
+
+    public void NewReceiptReady(Receipt receipt)
+    {
+      Report(MivolinEvent.ReceiptReturned, receipt);
+    }
+
+    public void RemoveQuestion()
+    {
+      _tmrAutomaticYes.Stop();
+      _pnlAnswers.Controls.Clear();
+      _pnlInput.Visible = false;
+    }
+
+    public void TransactionComplete(Transaction transaction)
+    {
+      _transaction = transaction;
+      Report(MivolinEvent.TransactionComplete, transaction);
+      Finish();
+    }
+
+    public void DisplayStatus(string statusMessage)
+    {
+      _lblStatus.Text = statusMessage;
+    }
+
+    public void CancelFinished()
+    {
+      _btnCancel.Enabled = true;
+    }
+
+    public void CancelButtonEnabled()
+    {
+      _btnCancel.Enabled = true;
+    }
+
+    #endregion
+
+    /// <summary>
+    /// The synchronous adapters hand in a worker that does not report progress; they read
+    /// Transaction instead.
+    /// </summary>
+    private void Report(MivolinEvent mivolinEvent, object payload)
+    {
+      var worker = _transactionRequest.BackgroundWorkerToReportEventsTo;
+      if (worker != null && worker.WorkerReportsProgress)
+        worker.ReportProgress((int)mivolinEvent, payload);
+    }
+
+    private void Finish()
+    {
+      RemoveQuestion();
+      Close();
+    }
+
+    private void AnswerClick(object sender, EventArgs e)
+    {
+      RemoveQuestion();
+      Presenter.AnswerQuestion(((Button)sender).Text);
+    }
+
+    private void _btnSendInput_Click(object sender, EventArgs e)
+    {
+      var input = _txtInput.Text;
+      RemoveQuestion();
+      Presenter.AnswerQuestion(input);
+    }
+
+    private void _btnCancel_Click(object sender, EventArgs e)
+    {
+      _btnCancel.Enabled = false;
+      Presenter.AttemptCancel();
+    }
+
+    private void _tmrAutomaticYes_Tick(object sender, EventArgs e)
+    {
+      RemoveQuestion();
+      Presenter.AutomaticallyAnswerYes();
+    }
+
+    private void KeyboardBtnClick(object sender, EventArgs e)
+    {
+      _txtInput.Text += ((Button)sender).Text;
+    }
+
+    private void BackspaceClick(object sender, EventArgs e)
+    {
+      if (_txtInput.Text.Length > 0)
+        _txtInput.Text = _txtInput.Text.Substring(0, _txtInput.Text.Length - 1);
+    }
+
+    private void InitializeComponent()
+    {
+      this._lblStatus = new Label();
+      this._txtPreviousMessages = new TextBox();
+      this._pnlAnswers = new FlowLayoutPanel();
+      this._pnlInput = new Panel();
+      this._txtInput = new HiddenCaretTextBox();
+      this._btnSendInput = new Button();
+      this._keyboard = new OnScreenKeyboard();
+      this._btnCancel = new Button();
+      this._tmrAutomaticYes = new Timer();
+      this._pnlInput.SuspendLayout();
+      this.SuspendLayout();
+      // 
+      // _lblStatus
+      // 
+      this._lblStatus.Font = new Font("Verdana", 14.25F, FontStyle.Bold);
+      this._lblStatus.Location = new Point(12, 9);
+      this._lblStatus.Name = "_lblStatus";
+      this._lblStatus.Size = new Size(615, 80);
+      this._lblStatus.TextAlign = ContentAlignment.MiddleCenter;
+      // 
+      // _txtPreviousMessages
+      // 
+      this._txtPreviousMessages.Location = new Point(12, 92);
+      this._txtPreviousMessages.Multiline = true;
+      this._txtPreviousMessages.Name = "_txtPreviousMessages";
+      this._txtPreviousMessages.ReadOnly = true;
+      this._txtPreviousMessages.ScrollBars = ScrollBars.Vertical;
+      this._txtPreviousMessages.Size = new Size(615, 90);
+      // 
+      // _pnlAnswers
+      // 
+      this._pnlAnswers.Location = new Point(12, 188);
+      this._pnlAnswers.Name = "_pnlAnswers";
+      this._pnlAnswers.Size = new Size(615, 60);
+      // 
+      // _pnlInput
+      // 
+      this._pnlInput.Controls.Add(this._txtInput);
+      this._pnlInput.Controls.Add(this._btnSendInput);
+      this._pnlInput.Controls.Add(this._keyboard);
+      this._pnlInput.Location = new Point(12, 188);
+      this._pnlInput.Name = "_pnlInput";
+      this._pnlInput.Size = new Size(615, 290);
+      this._pnlInput.Visible = false;
+      // 
+      // _txtInput
+      // 
+      this._txtInput.Font = new Font("Microsoft Sans Serif", 20.25F);
+      this._txtInput.Location = new Point(17, 3);
+      this._txtInput.Name = "_txtInput";
+      this._txtInput.ReadOnly = true;
+      this._txtInput.Size = new Size(448, 38);
+      // 
+      // _btnSendInput
+      // 
+      this._btnSendInput.Font = new Font("Verdana", 9.75F, FontStyle.Bold);
+      this._btnSendInput.Location = new Point(471, 3);
+      this._btnSendInput.Name = "_btnSendInput";
+      this._btnSendInput.Size = new Size(127, 38);
+      this._btnSendInput.Text = "OK";
+      this._btnSendInput.Click += new EventHandler(this._btnSendInput_Click);
+      // 
+      // _keyboard
+      // 
+      this._keyboard.Location = new Point(17, 50);
+      this._keyboard.Name = "_keyboard";
+      this._keyboard.Size = new Size(581, 235);
+      // 
+      // _btnCancel
+      // 
+      this._btnCancel.Enabled = false;
+      this._btnCancel.Font = new Font("Verdana", 9.75F, FontStyle.Bold);
+      this._btnCancel.Location = new Point(500, 488);
+      this._btnCancel.Name = "_btnCancel";
+      this._btnCancel.Size = new Size(127, 51);
+      this._btnCancel.Text = "Cancel";
+      this._btnCancel.Click += new EventHandler(this._btnCancel_Click);
+      // 
+      // _tmrAutomaticYes
+      // 
+      this._tmrAutomaticYes.Interval = AUTOMATIC_YES_WAIT;
+      this._tmrAutomaticYes.Tick += new EventHandler(this._tmrAutomaticYes_Tick);
+      // 
+      // TerminalAdapterMainForm
+      // 
+      this.AutoScaleDimensions = new SizeF(6F, 13F);
+      this.AutoScaleMode = AutoScaleMode.Font;
+      this.ClientSize = new Size(639, 551);
+      this.ControlBox = false;
+      this.Controls.Add(this._lblStatus);
+      this.Controls.Add(this._txtPreviousMessages);
+      this.Controls.Add(this._pnlAnswers);
+      this.Controls.Add(this._pnlInput);
+      this.Controls.Add(this._btnCancel);
+      this.FormBorderStyle = FormBorderStyle.FixedDialog;
+      this.Name = "TerminalAdapterMainForm";
+      this.Text = "Mivolin Terminal Adapter";
+      this._pnlInput.ResumeLayout(false);
+      this._pnlInput.PerformLayout();
+      this.ResumeLayout(false);
+    }
+  }
+}
