@@ -3,6 +3,10 @@ using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 using Mivolin.Common.Utility;
+using Mivolin.Integ.Domain;
+using Mivolin.Integ.Domain.RequestManagers;
+using Mivolin.Integ.Domain.RequestManagers.Requests;
+using Mivolin.Integ.Domain.RequestManagers.Responses;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -42,6 +46,19 @@ namespace Mivolin.Tests.Support
             registry.SetRegistryValue(User + "Pos.MerchantID", Mid);
             registry.SetRegistryValue(User + "Terminal.ID", tid);
             registry.SetRegistryValue(User + "Terminal.Key", Key(Mid, tid));
+        }
+
+        /// <summary>
+        /// Starts a transaction and polls it until it completes, as the transaction window's
+        /// presenter does, through the container's request managers.
+        /// </summary>
+        public static Transaction RunToCompletion(TransactionRequest request)
+        {
+            var response = IoC.Resolve<IStartTransactionRequestManager>().ProcessRequest(request);
+            var transaction = ((TransactionResponse)response).Transaction;
+            while (!transaction.Completed)
+                transaction = ((TransactionResponse)IoC.Resolve<IUpdateRequestManager>().ProcessRequest(new Request(request.Transaction))).Transaction;
+            return transaction;
         }
 
         public static string Key(string mid, string tid)
