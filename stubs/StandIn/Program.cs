@@ -8,8 +8,9 @@
 // STANDIN_FILES (the folder the update server serves), STANDIN_UPLOADS (where uploaded logs go).
 //
 // Rules:
-// - A terminal's key is the first 16 hex digits of SHA-1("MID/TID"); pairing hands it out and
-//   every other call must carry it, or gets 403. Pairing with TID 409 gets 409, with TID 504 gets 504.
+// - A merchant's terminals share one key, the first 16 hex digits of SHA-1 of the MID; pairing hands
+//   it out and every other call must carry it, or gets 403. Pairing with TID 409 gets 409, with TID
+//   504 gets 504.
 // - A transaction moves one step for each poll (each poll is held for a quarter of a second):
 //   PRESENT CARD, PROCESSING, then its questions, then COMPLETE with a receipt. By the cents of its
 //   amount (purchase, refund or tab limit):
@@ -74,8 +75,8 @@ class StandIn
         _uploads = uploads;
     }
 
-    public static string Key(string mid, string tid) =>
-        Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(mid + "/" + tid)))[..16];
+    public static string Key(string mid) =>
+        Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(mid)))[..16];
 
     public async Task Handle(HttpContext context)
     {
@@ -121,10 +122,10 @@ class StandIn
         if (rest.Length == 1 && rest[0] == "key" && method == "GET")
         {
             if (tid == "409" || tid == "504") return Status(int.Parse(tid));
-            return Xml($"<pairing><result>{Key(mid, tid)}</result></pairing>");
+            return Xml($"<pairing><result>{Key(mid)}</result></pairing>");
         }
         var key = query["key"] ?? form["key"];
-        if (key != Key(mid, tid)) return Status(403);
+        if (key != Key(mid)) return Status(403);
         if (rest.Length == 0)
             return Xml($"<terminal><name>STAND-IN TERMINAL {E(tid)}</name><merchant-id>{E(mid)}</merchant-id></terminal>");
         switch (rest[0])
@@ -281,7 +282,7 @@ class StandIn
                        $"<healthpoint-member-number>{txn.Reference[^8..]}</healthpoint-member-number>" +
                        $"<healthpoint-transaction-date-time>{txn.Started:yyyy-MM-ddTHH:mm:ss}</healthpoint-transaction-date-time>" +
                        $"<healthpoint-settlement-date-time>{txn.Started.Date.AddDays(1):yyyy-MM-ddTHH:mm:ss}</healthpoint-settlement-date-time>" +
-                       $"<healthpoint-claim-items>{txn.Form.GetValueOrDefault("xmlClaimItems")}</healthpoint-claim-items>" +
+                       $"<healthpoint-claim-items>{ClaimItems(txn.Form.GetValueOrDefault("xmlClaimItems"))}</healthpoint-claim-items>" +
                        $"<healthpoint-phf-response-code>{(txn.Result == "APPROVED" ? "00" : "05")}</healthpoint-phf-response-code>" +
                        $"<healthpoint-phf-response-code-description>{txn.Result}</healthpoint-phf-response-code-description>" +
                        "<healthpoint-healthfund-name>STAND-IN HEALTH FUND</healthpoint-healthfund-name>" +
@@ -289,6 +290,15 @@ class StandIn
         }
         if (extra.Length > 0) xml.Append($"<extra-data>{extra}</extra-data>");
         return xml.ToString();
+    }
+
+    /// <summary>
+    /// The claimed items go back as they came, without their document's own root and declaration.
+    /// </summary>
+    private static string ClaimItems(string payload)
+    {
+        try { return string.Concat(System.Xml.Linq.XDocument.Parse(payload ?? "").Root.Nodes()); }
+        catch (System.Xml.XmlException) { return E(payload); }
     }
 
     private IEnumerable<Txn> Completed(string mid, string tid, DateTime day) =>
@@ -362,12 +372,12 @@ class StandIn
         var key = headers["Mivolin-Integration-Key"].ToString();
         if (method == "POST" && s.Length == 5 && s[0] == "mids" && s[2] == "tids" && s[4] == "devices")
         {
-            if (key != Key(s[1], s[3])) return Fail(403, "Invalid integration key");
+            if (key != Key(s[1])) return Fail(403, "Invalid integration key");
             return (200, "application/json", Json(new { enabled = s[3] != "403", retryTime = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeSeconds() }));
         }
         string mid = headers["Mivolin-Mid"], tid = headers["Mivolin-Tid"];
         if (method != "POST" || s.Length != 1) return Fail(404, "Not found");
-        if (key != Key(mid, tid)) return Fail(403, "Invalid integration key");
+        if (key != Key(mid)) return Fail(403, "Invalid integration key");
         var json = JsonDocument.Parse(body).RootElement;
         var amount = json.GetProperty("amountInCents").GetInt64();
         var requestId = json.GetProperty("requestId").GetString();

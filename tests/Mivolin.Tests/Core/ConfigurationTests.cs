@@ -28,7 +28,7 @@ namespace Mivolin.Tests.Core
             var reread = new ConfigProviderImpl();
             Assert.Equal(StandIn.IntegrationServer, reread.IntegrationServerBaseURL);
             Assert.Equal(StandIn.IntegrationServer + "terminals/" + StandIn.Mid + "/" + StandIn.Tid + "/", reread.FullMivolinIntegrationServerUrl);
-            Assert.Equal(StandIn.Key(StandIn.Mid, StandIn.Tid), reread.TerminalKey);
+            Assert.Equal(StandIn.Key(StandIn.Mid), reread.TerminalKey);
             Assert.Equal("T-1", reread.LastTransactionID);
             Assert.Equal("1250", reread.LastTransactionAmount);
             Assert.Equal("Refused", reread.LastTransactionError);

@@ -33,10 +33,11 @@ namespace Mivolin.Tests.Support
         }
 
         /// <summary>
-        /// The stand-in's terminal key is the first 16 hex digits of SHA-1("MID/TID").
+        /// The stand-in's key for a merchant's terminals is the first 16 hex digits of SHA-1 of the MID.
         /// </summary>
         public static void Configure(string tid)
         {
+            PosThread.Start();
             Directory.CreateDirectory(LogFolder);
             var registry = new RegistryEditor();
             registry.SetRegistryValue(Machine + "Log.File", Path.Combine(LogFolder, "TTALog.txt"));
@@ -45,7 +46,7 @@ namespace Mivolin.Tests.Support
             registry.SetRegistryValue(Machine + "Mivolin.AfterpayGateway.Url", "https://afterpaysimulator.test.mivolin.com/");
             registry.SetRegistryValue(User + "Pos.MerchantID", Mid);
             registry.SetRegistryValue(User + "Terminal.ID", tid);
-            registry.SetRegistryValue(User + "Terminal.Key", Key(Mid, tid));
+            registry.SetRegistryValue(User + "Terminal.Key", Key(Mid));
         }
 
         /// <summary>
@@ -61,11 +62,11 @@ namespace Mivolin.Tests.Support
             return transaction;
         }
 
-        public static string Key(string mid, string tid)
+        public static string Key(string mid)
         {
             using (var sha1 = SHA1.Create())
             {
-                var hash = sha1.ComputeHash(Encoding.UTF8.GetBytes(mid + "/" + tid));
+                var hash = sha1.ComputeHash(Encoding.UTF8.GetBytes(mid));
                 return BitConverter.ToString(hash).Replace("-", "").Substring(0, 16);
             }
         }

@@ -23,6 +23,10 @@ namespace Mivolin.Integ.UI
 
     private TransactionRequest _transactionRequest;
     private Transaction _transaction;
+    /// <summary>
+    /// The question on screen; every poll asks it again until it is answered.
+    /// </summary>
+    private string _displayedQuestion;
 
     private Label _lblStatus;
     private TextBox _txtPreviousMessages;
@@ -83,9 +87,13 @@ namespace Mivolin.Integ.UI
 
     public void DisplayQuestion(IQuestion question)
     {
-      RemoveQuestion();
-      _lblStatus.Text = question.GetText();
       var answers = question.GetAnswers();
+      var displayedQuestion = question.GetText() + "|" + string.Join("|", answers);
+      if (displayedQuestion == _displayedQuestion)
+        return;
+      RemoveQuestion();
+      _displayedQuestion = displayedQuestion;
+      _lblStatus.Text = question.GetText();
       if (answers.Length == 0)
       {
         _txtInput.Text = string.Empty;
@@ -110,6 +118,7 @@ namespace Mivolin.Integ.UI
 
     public void RemoveQuestion()
     {
+      _displayedQuestion = null;
       _tmrAutomaticYes.Stop();
       _pnlAnswers.Controls.Clear();
       _pnlInput.Visible = false;
@@ -285,8 +294,8 @@ namespace Mivolin.Integ.UI
       this.ControlBox = false;
       this.Controls.Add(this._lblStatus);
       this.Controls.Add(this._txtPreviousMessages);
-      this.Controls.Add(this._pnlAnswers);
       this.Controls.Add(this._pnlInput);
+      this.Controls.Add(this._pnlAnswers);
       this.Controls.Add(this._btnCancel);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Name = "TerminalAdapterMainForm";
