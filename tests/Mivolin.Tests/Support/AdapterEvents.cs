@@ -48,6 +48,9 @@ namespace Mivolin.Tests.Support
             Assert.True(_started.Wait(30000), "The transaction window did not open.");
             for (var attempt = 0; attempt < 300; attempt++)
             {
+                Thread.Sleep(100);
+                // Mono makes the window's handle anew while it first shows.
+                if (!Window.IsHandleCreated) continue;
                 var clicked = (bool)Window.Invoke(new Func<bool>(() =>
                 {
                     var button = Find(Window, text);
@@ -56,7 +59,6 @@ namespace Mivolin.Tests.Support
                     return true;
                 }));
                 if (clicked) return;
-                Thread.Sleep(100);
             }
             throw new TimeoutException("No button '" + text + "' on the transaction window.");
         }

@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Mivolin.Integ.Domain;
 using Mivolin.Integ.Domain.RequestManagers.Requests;
@@ -36,7 +37,7 @@ namespace Mivolin.Integ.UI
     private Button _btnSendInput;
     private OnScreenKeyboard _keyboard;
     private Button _btnCancel;
-    private Timer _tmrAutomaticYes;
+    private System.Windows.Forms.Timer _tmrAutomaticYes;
 
     public TerminalAdapterMainForm()
     {
@@ -62,6 +63,8 @@ namespace Mivolin.Integ.UI
     protected override void OnShown(EventArgs e)
     {
       base.OnShown(e);
+      // The presenter's workers report back on the thread that started them, this window's.
+      SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(this));
       Report(MivolinEvent.TransactionStarted, this);
       // ContinueLastTransaction sets this when there is nothing it can continue.
       if (_transactionRequest.LastTransactionError != null)
@@ -201,6 +204,37 @@ namespace Mivolin.Integ.UI
         _txtInput.Text = _txtInput.Text.Substring(0, _txtInput.Text.Length - 1);
     }
 
+    /// <summary>
+    /// Hands posted callbacks to the window's own thread. Mono's WindowsFormsSynchronizationContext
+    /// hands them all to the thread of the first window of the process instead. Once the window has
+    /// closed, late callbacks are dropped.
+    /// </summary>
+    private class WindowSynchronizationContext : SynchronizationContext
+    {
+      private readonly Control _window;
+
+      public WindowSynchronizationContext(Control window)
+      {
+        _window = window;
+      }
+
+      public override void Post(SendOrPostCallback callback, object state)
+      {
+        if (_window.IsHandleCreated && !_window.IsDisposed)
+          _window.BeginInvoke(callback, state);
+      }
+
+      public override void Send(SendOrPostCallback callback, object state)
+      {
+        _window.Invoke(callback, state);
+      }
+
+      public override SynchronizationContext CreateCopy()
+      {
+        return this;
+      }
+    }
+
     private void InitializeComponent()
     {
       this._lblStatus = new Label();
@@ -211,7 +245,7 @@ namespace Mivolin.Integ.UI
       this._btnSendInput = new Button();
       this._keyboard = new OnScreenKeyboard();
       this._btnCancel = new Button();
-      this._tmrAutomaticYes = new Timer();
+      this._tmrAutomaticYes = new System.Windows.Forms.Timer();
       this._pnlInput.SuspendLayout();
       this.SuspendLayout();
       // 
