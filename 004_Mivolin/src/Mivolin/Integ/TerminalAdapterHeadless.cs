@@ -21,6 +21,12 @@ namespace Mivolin.Integ
         /// </summary>
         private IMainPresenter _presenter;
 
+        /// <summary>
+        /// The question the POS was last asked; the presenter shows it again after every update
+        /// until it is answered, but the POS is asked once.
+        /// </summary>
+        private string _questionAsked;
+
         #region Implementation Of Ua API
 
         /// <summary>The receipt returned.</summary>
@@ -48,6 +54,7 @@ namespace Mivolin.Integ
         /// <param name="answer">Answer Yes or No for predefined questions.</param>
         public void AnswerQuestion(string answer)
         {
+            _questionAsked = null;
             // Through the getter, so a presenter is built on demand if none exists yet.
             Presenter.AnswerQuestion(answer);
         }
@@ -91,6 +98,9 @@ namespace Mivolin.Integ
             // Any IQuestion that is neither Question nor RetryQuestion throws InvalidCastException
             // here.
             var normalQuestion = (Question)question;
+            var questionAsked = normalQuestion.Text + "|" + normalQuestion.GetAnswersCommaDelimited();
+            if (questionAsked == _questionAsked) return;
+            _questionAsked = questionAsked;
             Logger.LogQuestionAskedEvent(normalQuestion);
             if (QuestionAsked != null) QuestionAsked(normalQuestion);
         }
@@ -134,6 +144,7 @@ namespace Mivolin.Integ
         [CoverageEx]
         public void RemoveQuestion()
         {
+            _questionAsked = null;
         }
 
         /// <summary>Cancel finished.</summary>
@@ -225,10 +236,10 @@ namespace Mivolin.Integ
         /// <param name="transactionRequest">Transaction request.</param>
         protected override bool InitiateTransaction(TransactionRequest transactionRequest)
 		{
-            InitialisePresenter();
             var transactionInitiated = false;
             if (!_transactionInProgress)
             {
+                _questionAsked = null;
                 // Dropping the presenter here means the transaction starts on a freshly resolved
                 // one.
                 ClearPresenter();
