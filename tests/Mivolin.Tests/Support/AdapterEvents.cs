@@ -53,14 +53,38 @@ namespace Mivolin.Tests.Support
                 if (!Window.IsHandleCreated) continue;
                 var clicked = (bool)Window.Invoke(new Func<bool>(() =>
                 {
-                    var button = Find(Window, text);
+                    // A form the window opened, such as Afterpay's, comes first.
+                    Button button = null;
+                    foreach (var form in OpenForms())
+                        button = button ?? Find(form, text);
+                    button = button ?? Find(Window, text);
                     if (button == null || !button.Enabled || !button.Visible) return false;
-                    button.PerformClick();
+                    // Afterpay's form opens modally from a click, so the click must not hold up the test.
+                    Window.BeginInvoke(new Action(button.PerformClick));
                     return true;
                 }));
                 if (clicked) return;
             }
             throw new TimeoutException("No button '" + text + "' on the transaction window.");
+        }
+
+        public bool Shows(string text)
+        {
+            return (bool)Window.Invoke(new Func<bool>(() =>
+            {
+                foreach (var form in OpenForms())
+                    if (Find(form, text) != null) return true;
+                var button = Find(Window, text);
+                return button != null && button.Visible;
+            }));
+        }
+
+        private Form[] OpenForms()
+        {
+            var forms = new List<Form>();
+            foreach (Form form in Application.OpenForms)
+                if (form != Window && !(form is TerminalAdapterMainForm)) forms.Add(form);
+            return forms.ToArray();
         }
 
         private static Button Find(Control parent, string text)

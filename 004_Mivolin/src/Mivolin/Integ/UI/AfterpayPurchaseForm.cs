@@ -134,7 +134,7 @@ namespace Mivolin.Integ.UI
     private void _txtAfterpayCode_TextChanged(object sender, EventArgs e)
     {
       var before = _txtAfterpayCode.Text;
-      var after = Regex.Replace(_txtAfterpayCode.Text, _filterRegexPattern, "");
+      var after = Regex.Replace(_txtAfterpayCode.Text.ToUpper(), _filterRegexPattern, "");
       if (after.Length > _barCodeMaxLength)
       {
         after = after.Substring(0, _barCodeMaxLength);
@@ -142,11 +142,11 @@ namespace Mivolin.Integ.UI
       if (before != after)
       {
         // The caret moves back by the number of characters dropped. E.g. with the caret at 5 and 2
-        // removed, it goes to 3. It can fall below zero if the dropped characters were after the
-        // caret.
+        // removed, it goes to 3. It is kept at zero or more, as the dropped characters may have been
+        // after the caret.
         var offset = _txtAfterpayCode.SelectionStart - (before.Length - after.Length);
         _txtAfterpayCode.Text = after;
-        _txtAfterpayCode.SelectionStart = offset;
+        _txtAfterpayCode.SelectionStart = Math.Max(offset, 0);
       }
 
       // Purchase is allowed only at exactly 16 characters, which is also the most the box keeps.

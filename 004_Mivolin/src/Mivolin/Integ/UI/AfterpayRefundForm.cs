@@ -146,7 +146,7 @@ namespace Mivolin.Integ.UI
     private void _txtOrderId_TextChanged(object sender, EventArgs e)
     {
       var before = _txtOrderId.Text;
-      var after = Regex.Replace(_txtOrderId.Text, _filterRegexPattern, "");
+      var after = Regex.Replace(_txtOrderId.Text.ToUpper(), _filterRegexPattern, "");
       if (after.Length > _orderIdLength)
       {
         after = after.Substring(0, _orderIdLength);
@@ -157,7 +157,7 @@ namespace Mivolin.Integ.UI
         // stray symbol is dropped.
         var offset = _txtOrderId.SelectionStart - (before.Length - after.Length);
         _txtOrderId.Text = after;
-        _txtOrderId.SelectionStart = offset;
+        _txtOrderId.SelectionStart = Math.Max(offset, 0);
       }
 
       // Unlike purchase, refund accepts any length from 1 to 16.

@@ -2,8 +2,12 @@ using System;
 using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
+using System.ComponentModel;
+using Mivolin.Common.Utility;
 using Mivolin.Integ.Domain;
+using Mivolin.Integ.Domain.RequestManagers;
 using Mivolin.Integ.Domain.RequestManagers.Requests;
+using Mivolin.Integ.Domain.RequestManagers.Responses;
 using Mivolin.Integ.Domain.Utilities;
 using Mivolin.Integ.Presenters;
 using Mivolin.Integ.UI.Controls;
@@ -37,6 +41,7 @@ namespace Mivolin.Integ.UI
     private Button _btnSendInput;
     private OnScreenKeyboard _keyboard;
     private Button _btnCancel;
+    private Button _btnAfterpay;
     private System.Windows.Forms.Timer _tmrAutomaticYes;
 
     public TerminalAdapterMainForm()
@@ -66,6 +71,7 @@ namespace Mivolin.Integ.UI
       // The presenter's workers report back on the thread that started them, this window's.
       SynchronizationContext.SetSynchronizationContext(new WindowSynchronizationContext(this));
       Report(MivolinEvent.TransactionStarted, this);
+      _btnAfterpay.Visible = IoC.Resolve<IMivolinConfigurationProvider>().AfterpayEnabled && AfterpayRequest != null;
       // ContinueLastTransaction sets this when there is nothing it can continue.
       if (_transactionRequest.LastTransactionError != null)
         ErrorOccurred(_transactionRequest.LastTransactionError);
@@ -187,6 +193,88 @@ namespace Mivolin.Integ.UI
       Presenter.AttemptCancel();
     }
 
+    /// <summary>
+    /// A purchase or a refund may be paid with Afterpay instead of a card.
+    /// </summary>
+    private StandardTransactionRequest AfterpayRequest
+    {
+      get
+      {
+        var request = _transactionRequest as StandardTransactionRequest;
+        return request != null && (request.TransactionType == StartRequestType.Purchase || request.TransactionType == StartRequestType.Refund) ? request : null;
+      }
+    }
+
+    /// <summary>
+    /// The card transaction waits while the Afterpay form is open, and gives way once the customer's
+    /// code has been read; the gateway's answer ends the transaction.
+    /// </summary>
+    private void _btnAfterpay_Click(object sender, EventArgs e)
+    {
+      var request = AfterpayRequest;
+      var purchase = request.TransactionType == StartRequestType.Purchase;
+      string code;
+      Presenter.StopUpdates();
+      using (var form = purchase ? (Form)new AfterpayPurchaseForm(request.TransactionAmount) : new AfterpayRefundForm(request.TransactionAmount))
+      {
+        if (form.ShowDialog(this) != DialogResult.OK)
+        {
+          Presenter.StartUpdates();
+          return;
+        }
+        code = purchase ? ((AfterpayPurchaseForm)form).AfterpayCode : ((AfterpayRefundForm)form).OrderId;
+      }
+      _btnAfterpay.Enabled = false;
+      Presenter.AttemptCancel((cancelSender, cancelled) => { });
+      _btnCancel.Enabled = false;
+      DisplayStatus("Sending Afterpay " + (purchase ? "Purchase" : "Refund") + " ...");
+
+      var config = IoC.Resolve<IMivolinConfigurationProvider>();
+      var requestId = IoC.Resolve<ITransactionIdProvider>().GenerateTransactionId();
+      var worker = new BackgroundWorker();
+      worker.RunWorkerCompleted += AfterpayCompleted;
+      if (purchase)
+      {
+        worker.DoWork += IoC.Resolve<IAfterpayPurchaseRequestManager>().InitiateRequest;
+        worker.RunWorkerAsync(new AfterpayPurchaseRequest(config.MerchantID, config.TerminalID, requestId, request.Transaction.ID, code, request.TransactionAmount));
+      }
+      else
+      {
+        worker.DoWork += IoC.Resolve<IAfterpayRefundRequestManager>().InitiateRequest;
+        worker.RunWorkerAsync(new AfterpayRefundRequest(config.MerchantID, config.TerminalID, requestId, request.Transaction.ID, code, request.TransactionAmount));
+      }
+    }
+
+    private void AfterpayCompleted(object sender, RunWorkerCompletedEventArgs e)
+    {
+      if (e.Error != null)
+      {
+        ErrorOccurred(new Error(e.Error.Message));
+        return;
+      }
+      var response = (Response)e.Result;
+      if (response.ErrorOccurred)
+      {
+        ErrorOccurred(response.Error);
+        return;
+      }
+      var purchaseResponse = response as AfterpayPurchaseResponse;
+      var refundResponse = response as AfterpayRefundResponse;
+      var receipt = new Receipt(purchaseResponse != null ? purchaseResponse.Receipt : refundResponse.Receipt);
+      var transaction = new Transaction
+      {
+        ID = _transactionRequest.Transaction.ID,
+        Status = Transaction.COMPLETE,
+        Result = Transaction.APPROVED,
+        CardType = "AFTERPAY",
+        ReferenceNumber = purchaseResponse != null ? purchaseResponse.ReferenceNumber : refundResponse.ReferenceNumber,
+        ExtraData = purchaseResponse != null ? purchaseResponse.ExtraData : refundResponse.ExtraData
+      };
+      transaction.Receipts.Add(receipt);
+      NewReceiptReady(receipt);
+      TransactionComplete(transaction);
+    }
+
     private void _tmrAutomaticYes_Tick(object sender, EventArgs e)
     {
       RemoveQuestion();
@@ -245,6 +333,7 @@ namespace Mivolin.Integ.UI
       this._btnSendInput = new Button();
       this._keyboard = new OnScreenKeyboard();
       this._btnCancel = new Button();
+      this._btnAfterpay = new Button();
       this._tmrAutomaticYes = new System.Windows.Forms.Timer();
       this._pnlInput.SuspendLayout();
       this.SuspendLayout();
@@ -315,6 +404,16 @@ namespace Mivolin.Integ.UI
       this._btnCancel.Text = "Cancel";
       this._btnCancel.Click += new EventHandler(this._btnCancel_Click);
       // 
+      // _btnAfterpay
+      // 
+      this._btnAfterpay.Font = new Font("Verdana", 9.75F, FontStyle.Bold);
+      this._btnAfterpay.Location = new Point(12, 488);
+      this._btnAfterpay.Name = "_btnAfterpay";
+      this._btnAfterpay.Size = new Size(127, 51);
+      this._btnAfterpay.Text = "Afterpay";
+      this._btnAfterpay.Visible = false;
+      this._btnAfterpay.Click += new EventHandler(this._btnAfterpay_Click);
+      // 
       // _tmrAutomaticYes
       // 
       this._tmrAutomaticYes.Interval = AUTOMATIC_YES_WAIT;
@@ -331,6 +430,7 @@ namespace Mivolin.Integ.UI
       this.Controls.Add(this._pnlInput);
       this.Controls.Add(this._pnlAnswers);
       this.Controls.Add(this._btnCancel);
+      this.Controls.Add(this._btnAfterpay);
       this.FormBorderStyle = FormBorderStyle.FixedDialog;
       this.Name = "TerminalAdapterMainForm";
       this.Text = "Mivolin Terminal Adapter";
