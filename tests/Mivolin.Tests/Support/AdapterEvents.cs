@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
-using System.Windows.Forms;
 using Mivolin.Integ;
 using Mivolin.Integ.Domain;
 using Mivolin.Integ.UI;
@@ -41,62 +40,18 @@ namespace Mivolin.Tests.Support
         }
 
         /// <summary>
-        /// Clicks the window's button with this text as soon as it shows and is enabled.
+        /// Clicks the transaction window's button with this text, or that of a window it opened,
+        /// as soon as it shows and is enabled.
         /// </summary>
         public void Click(string text)
         {
             Assert.True(_started.Wait(30000), "The transaction window did not open.");
-            for (var attempt = 0; attempt < 300; attempt++)
-            {
-                Thread.Sleep(100);
-                // Mono makes the window's handle anew while it first shows.
-                if (!Window.IsHandleCreated) continue;
-                var clicked = (bool)Window.Invoke(new Func<bool>(() =>
-                {
-                    // A form the window opened, such as Afterpay's, comes first.
-                    Button button = null;
-                    foreach (var form in OpenForms())
-                        button = button ?? Find(form, text);
-                    button = button ?? Find(Window, text);
-                    if (button == null || !button.Enabled || !button.Visible) return false;
-                    // Afterpay's form opens modally from a click, so the click must not hold up the test.
-                    Window.BeginInvoke(new Action(button.PerformClick));
-                    return true;
-                }));
-                if (clicked) return;
-            }
-            throw new TimeoutException("No button '" + text + "' on the transaction window.");
+            Ui.Click(Window, text);
         }
 
         public bool Shows(string text)
         {
-            return (bool)Window.Invoke(new Func<bool>(() =>
-            {
-                foreach (var form in OpenForms())
-                    if (Find(form, text) != null) return true;
-                var button = Find(Window, text);
-                return button != null && button.Visible;
-            }));
-        }
-
-        private Form[] OpenForms()
-        {
-            var forms = new List<Form>();
-            foreach (Form form in Application.OpenForms)
-                if (form != Window && !(form is TerminalAdapterMainForm)) forms.Add(form);
-            return forms.ToArray();
-        }
-
-        private static Button Find(Control parent, string text)
-        {
-            foreach (Control control in parent.Controls)
-            {
-                var button = control as Button;
-                if (button != null && button.Text == text) return button;
-                var found = Find(control, text);
-                if (found != null) return found;
-            }
-            return null;
+            return Ui.Shows(Window, text);
         }
     }
 }

@@ -1,6 +1,7 @@
 using Castle.Core;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
+using Mivolin.Common.IO;
 using Mivolin.Common.Network;
 using Mivolin.Common.Utility;
 using Mivolin.Integ.Domain.Printing;
@@ -55,6 +56,15 @@ namespace Mivolin.Integ
             windsorContainer.Register(Component.For(typeof (IStartTransactionPresenter)).ImplementedBy(typeof (StartTransactionPresenter)));
             windsorContainer.Register(Component.For(typeof (ITerminalAdapterFormCreator)).ImplementedBy(typeof (TerminalAdapterFormCreator)));
             windsorContainer.Register(Component.For(typeof (ICOMCaller)).ImplementedBy(typeof (COMCaller)));
+            windsorContainer.Register(Component.For(typeof (IPairingRequestManager)).ImplementedBy(typeof (PairingRequestManager)));
+            windsorContainer.Register(Component.For(typeof (ITerminalInfomationRequestManager)).ImplementedBy(typeof (TerminalInformationRequestManager)));
+            windsorContainer.Register(Component.For(typeof (IFileWatcherManager)).ImplementedBy(typeof (FileWatcherManager)));
+            windsorContainer.Register(Component.For(typeof (IProcessManager)).ImplementedBy(typeof (ProcessManager)));
+            windsorContainer.Register(Component.For(typeof (IFileManager)).ImplementedBy(typeof (FileManager)));
+            windsorContainer.Register(Component.For(typeof (ILogUploader)).ImplementedBy(typeof (LogUploader)));
+            windsorContainer.Register(Component.For(typeof (ILogProvider)).ImplementedBy(typeof (LogProvider)));
+            windsorContainer.Register(Component.For(typeof (IFileZipper)).ImplementedBy(typeof (FileZipper)));
+            windsorContainer.Register(Component.For(typeof (IUserPermissions)).ImplementedBy(typeof (UserPermissions)));
 
             // Presenters are registered by name as transient, so every resolve returns a fresh
             // instance rather than one held over from an earlier transaction.
@@ -62,6 +72,8 @@ namespace Mivolin.Integ
             windsorContainer.AddComponentLifeStyle<ReportingPresenter>("ReportingPresenter", LifestyleType.Transient);
             windsorContainer.AddComponentLifeStyle<SettlementPresenter>("SettlementPresenter", LifestyleType.Transient);
             windsorContainer.AddComponentLifeStyle<CompletionPresenter>("CompletionPresenter", LifestyleType.Transient);
+            windsorContainer.AddComponentLifeStyle<PreferencesPresenter>("PreferencesPresenter", LifestyleType.Transient);
+            windsorContainer.AddComponentLifeStyle<PairingPresenter>("PairingPresenter", LifestyleType.Transient);
 
             return windsorContainer;    
         }
