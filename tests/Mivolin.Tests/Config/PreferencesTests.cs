@@ -118,6 +118,35 @@ namespace Mivolin.Tests.Config
         }
 
         [Fact]
+        public void FolderWatcherInterfaceIsTurnedOnAndOff()
+        {
+            // The installed layout: the watcher sits in InstallDir/FileWatcher/.
+            var install = Path.Combine(Path.GetTempPath(), "mivolin-install-" + Guid.NewGuid().ToString("N")) + "/";
+            var folder = Path.Combine(install, "watched");
+            Directory.CreateDirectory(install);
+            System.Diagnostics.Process.Start("ln", "-s \"" + AppDomain.CurrentDomain.BaseDirectory + "\" \"" + install + "FileWatcher\"").WaitForExit();
+            var registry = new RegistryEditor();
+            registry.SetRegistryValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Mivolin\", "InstallDir", install);
+            registry.SetRegistryValue(Mivolin.Common.Settings.RegistryKeys.FileWatcher.FOLDER_PATH, folder);
+            new ConfigProviderImpl().FileWatcherInterfaceEnabled = false;
+            var watcherName = "Mivolin.Terminal.Adapter.FileWatcher";
+
+            var window = Ui.Show(() => new PreferencesForm());
+            Ui.On(window, () => window.FileWatcherInterfaceEnabled = true);
+            Ui.Click(window, "Close");
+            Ui.WaitFor(() => Directory.Exists(folder), "The folder watcher did not start.");
+            Assert.True(new ProcessManager().IsProcessRunning(watcherName));
+            Assert.True(new ConfigProviderImpl().FileWatcherInterfaceEnabled);
+
+            window = Ui.Show(() => new PreferencesForm());
+            Assert.True(Ui.On(window, () => window.FileWatcherInterfaceEnabled));
+            Ui.On(window, () => window.FileWatcherInterfaceEnabled = false);
+            Ui.Click(window, "Close");
+            Ui.WaitFor(() => !new ProcessManager().IsProcessRunning(watcherName), "The folder watcher did not stop.");
+            Assert.False(new ConfigProviderImpl().FileWatcherInterfaceEnabled);
+        }
+
+        [Fact]
         public void UserWhoIsNotAnAdministratorIsWarned()
         {
             // ContainerBuilder keeps a container that has a parent, so the window gets this one.

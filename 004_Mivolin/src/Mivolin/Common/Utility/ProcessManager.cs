@@ -1,7 +1,9 @@
 /*
- * Looks up running processes by name and starts programs.
+ * Looks up running processes by name and starts programs. Under Mono a program's process is named
+ * after the runtime, so its command line is what names the program there.
  */
 using System.Diagnostics;
+using System.IO;
 
 namespace Mivolin.Common.Utility
 {
@@ -10,12 +12,12 @@ namespace Mivolin.Common.Utility
     {
         public bool IsProcessRunning(string processName)
         {
-            return Process.GetProcessesByName(processName).Length > 0;
+            return CountProcesses(processName) > 0;
         }
 
         public bool IsMoreThanOneProcessRunning(string processName)
         {
-            return Process.GetProcessesByName(processName).Length > 1;
+            return CountProcesses(processName) > 1;
         }
 
         public void StartProcess(string fileName)
@@ -27,6 +29,28 @@ namespace Mivolin.Common.Utility
         {
             using (var process = Process.Start(fileName, string.Join(" ", arguments)))
                 process.WaitForExit();
+        }
+
+        private static int CountProcesses(string processName)
+        {
+            var count = 0;
+            foreach (var process in Process.GetProcesses())
+                if (process.ProcessName == processName || RunsProgram(process.Id, processName))
+                    count++;
+            return count;
+        }
+
+        private static bool RunsProgram(int processId, string processName)
+        {
+            try
+            {
+                var commandLine = File.ReadAllText("/proc/" + processId + "/cmdline").Split('\0');
+                return commandLine.Length > 1 && Path.GetFileNameWithoutExtension(commandLine[1]) == processName;
+            }
+            catch (IOException)
+            {
+                return false;
+            }
         }
     }
 }

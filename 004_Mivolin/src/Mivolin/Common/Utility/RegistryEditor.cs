@@ -34,9 +34,19 @@ namespace Mivolin.Common.Utility
                 return registryKey != null;
         }
 
+        /// <summary>
+        /// Written through at once: Mono otherwise keeps a change in memory for a few seconds, and
+        /// a program started meanwhile would read the old value.
+        /// </summary>
         public void SetRegistryValue(string key, string valueName, string value)
         {
-            Registry.SetValue(key, valueName, value ?? string.Empty);
+            var separator = key.IndexOf('\\');
+            using (var hive = Hive(key.Substring(0, separator)))
+            using (var registryKey = hive.CreateSubKey(key.Substring(separator + 1).TrimEnd('\\')))
+            {
+                registryKey.SetValue(valueName, value ?? string.Empty);
+                registryKey.Flush();
+            }
         }
 
         public string GetRegistryValue(string key, string valueName)

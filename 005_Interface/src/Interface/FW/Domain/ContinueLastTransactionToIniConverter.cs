@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using Mivolin.Integ.Domain;
-using Process = Mivolin.Integ.Domain.Process;
 
 namespace Interface.FW.Domain
 {

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using Interface.FW.Common;
+using FileNames = Interface.FW.Common.FileNames;
 using log4net;
 using Mivolin.Common.IO;
 using Mivolin.Common.Settings;

@@ -24,11 +24,11 @@ namespace Interface.FW.SystemTray
 
             container.AddFacility("Logging", new LoggingFacility());
 
-            // Because this is transient, FolderWatcher.Presenter may get a different presenter
-            // than the one Main resolved, unless one is assigned to it.
+            // A singleton, so FolderWatcher.Presenter gets the presenter that Main resolved, whose
+            // handlers are hooked to the terminal adapter's events.
             container.AddComponentLifeStyle("FolderWatcherPresenter",
                                         typeof(FolderWatcherPresenter),
-                                        Castle.Core.LifestyleType.Transient);
+                                        Castle.Core.LifestyleType.Singleton);
 
             container.Register(Component.For(typeof(ITTAManager)).
                 ImplementedBy(typeof(TTAManager)));

@@ -63,8 +63,6 @@ namespace Interface.FW.SystemTray
 
             _presenter = IoCFW.Resolve<FolderWatcherPresenter>();
 
-            // The path is joined to "SHUTDOWN" by plain concatenation, so it must end with a
-            // separator.
             _folderPath = new RegistryEditor().GetRegistryValueOrDefault(RegistryKeys.FileWatcher.FOLDER_PATH, "C:/Mivolin/FileWatcher/");
 
             _presenter.StartWatching(_folderPath);
@@ -97,7 +95,7 @@ namespace Interface.FW.SystemTray
         /// </summary>
         private static void StopWatching(object sender, EventArgs e)
         {
-            _fileManager.CreateFile(_folderPath + "SHUTDOWN", "SHUTDOWN");
+            _fileManager.CreateFile(Dir.AddSepertaorAtEnd(_folderPath) + "SHUTDOWN", "SHUTDOWN");
         }
     }
 }
