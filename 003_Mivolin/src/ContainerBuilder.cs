@@ -10,26 +10,29 @@ using Castle.MicroKernel.Registration;
 using Castle.Core;
 using Mivolin.Terminal.Adapter.RMS.Interface.Utility;
 
-public class ContainerBuilder
+namespace Mivolin.Terminal.Adapter.RMS.Interface
 {
-    public WindsorContainer Build()
+    public class ContainerBuilder
     {
-        // Build does not store the container it creates. Later Build calls return the same
-        // instance only after IoCVB.Initialise has been given it.
-        if (IoCVB.Container == null)
+        public WindsorContainer Build()
         {
-            var container = new WindsorContainer();
-            container.AddFacility<LoggingFacility>();
-            container.Register(Component.For<IRegistryHelper>().ImplementedBy<RegistryHelper>());
-            container.AddComponentLifeStyle("MultiTender", typeof(IMultipleTenderProcessor), typeof(MultipleTenderProcessor), LifestyleType.Singleton);
-            container.AddComponentLifeStyle("MessageBoxProvider", typeof(IMessageBoxProvider), typeof(MessageBoxProvider), LifestyleType.Singleton);
-            container.AddComponentLifeStyle("ReceiptHandler", typeof(IReceiptHandler), typeof(ReceiptHandler), LifestyleType.Singleton);
-            container.AddComponentLifeStyle("TTAManger", typeof(ITTAManager), typeof(TTAManager), LifestyleType.Singleton);
-            container.AddComponentLifeStyle("TenderProcessor", typeof(ITenderProcessor), typeof(TenderProcessor), LifestyleType.Singleton);
-            container.Register();
-            return container;
+            // Build does not store the container it creates. Later Build calls return the same
+            // instance only after IoCVB.Initialise has been given it.
+            if (IoCVB.Container == null)
+            {
+                var container = new WindsorContainer();
+                container.AddFacility<LoggingFacility>();
+                container.Register(Component.For<IRegistryHelper>().ImplementedBy<RegistryHelper>());
+                container.AddComponentLifeStyle("MultiTender", typeof(IMultipleTenderProcessor), typeof(MultipleTenderProcessor), LifestyleType.Singleton);
+                container.AddComponentLifeStyle("MessageBoxProvider", typeof(IMessageBoxProvider), typeof(MessageBoxProvider), LifestyleType.Singleton);
+                container.AddComponentLifeStyle("ReceiptHandler", typeof(IReceiptHandler), typeof(ReceiptHandler), LifestyleType.Singleton);
+                container.AddComponentLifeStyle("TTAManger", typeof(ITTAManager), typeof(TTAManager), LifestyleType.Singleton);
+                container.AddComponentLifeStyle("TenderProcessor", typeof(ITenderProcessor), typeof(TenderProcessor), LifestyleType.Singleton);
+                container.Register();
+                return container;
+            }
+            else
+                return (WindsorContainer)IoCVB.Container;
         }
-        else
-            return (WindsorContainer)IoCVB.Container;
     }
 }

@@ -6,21 +6,24 @@ using Castle.Core;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 
-public class IoCVB
+namespace Mivolin.Terminal.Adapter.RMS.Interface
 {
-    private static IWindsorContainer _container;
-    public static IWindsorContainer Container
+    public class IoCVB
     {
-        get { return _container; }
-    }
+        private static IWindsorContainer _container;
+        public static IWindsorContainer Container
+        {
+            get { return _container; }
+        }
 
-    public static T Resolve<T>()
-    {
-        return Container.Resolve<T>();
-    }
+        public static T Resolve<T>()
+        {
+            return Container.Resolve<T>();
+        }
 
-    public static void Initialise(object container)
-    {
-        _container = (IWindsorContainer)container;
+        public static void Initialise(object container)
+        {
+            _container = (IWindsorContainer)container;
+        }
     }
 }

@@ -6,35 +6,38 @@ using System;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
 
-[CoverageExAttribute]
-public class MessageBoxProvider : IMessageBoxProvider
+namespace Mivolin.Terminal.Adapter.RMS.Interface
 {
-    public double ShowInputBox(string message, string title, string defaultAmount)
+    [CoverageExAttribute]
+    public class MessageBoxProvider : IMessageBoxProvider
     {
-        double amount = 0;
-        try
+        public double ShowInputBox(string message, string title, string defaultAmount)
         {
-            string stringAmount = Interaction.InputBox(message, title, defaultAmount);
-            // InputBox returns empty text both for Cancel and for a blank entry, so either one
-            // falls back to the default amount.
-            if (stringAmount == string.Empty)
-                stringAmount = defaultAmount;
+            double amount = 0;
+            try
+            {
+                string stringAmount = Interaction.InputBox(message, title, defaultAmount);
+                // InputBox returns empty text both for Cancel and for a blank entry, so either one
+                // falls back to the default amount.
+                if (stringAmount == string.Empty)
+                    stringAmount = defaultAmount;
 
-            amount = Conversions.ToInteger(stringAmount);
+                amount = Conversions.ToInteger(stringAmount);
+            }
+            catch (Exception e)
+            {
+                Interaction.MsgBox("Amount invalid, please try again");
+                // Each failed entry recurses, so the method returns only after a valid number is
+                // typed.
+                amount = ShowInputBox(message, title, defaultAmount);
+            }
+
+            return amount;
         }
-        catch (Exception e)
+
+        public void ShowMessageBox(string message)
         {
-            Interaction.MsgBox("Amount invalid, please try again");
-            // Each failed entry recurses, so the method returns only after a valid number is
-            // typed.
-            amount = ShowInputBox(message, title, defaultAmount);
+            Interaction.MsgBox(message);
         }
-
-        return amount;
-    }
-
-    public void ShowMessageBox(string message)
-    {
-        Interaction.MsgBox(message);
     }
 }

@@ -47,7 +47,10 @@ namespace Mivolin.Tests.FileWatcher
 
         private string Event(string name, int number)
         {
-            return File.ReadAllText(Path.Combine(_folder, string.Format("{0}.{1:0000}.event", name, number)));
+            var file = Path.Combine(_folder, string.Format("{0}.{1:0000}.event", name, number));
+            // An error's event file is written beside the renaming of its request, not before it.
+            Ui.WaitFor(() => File.Exists(file), "No event file " + file);
+            return File.ReadAllText(file);
         }
 
         [Fact]

@@ -36,6 +36,8 @@ namespace Mivolin.Tests.Headless
         private void Wait()
         {
             Assert.True(_finished.Wait(30000), "The transaction neither completed nor failed.");
+            // The adapter is free again once its handlers have run.
+            Thread.Sleep(100);
             _finished.Reset();
         }
 

@@ -35,8 +35,17 @@ namespace Mivolin.Common.Utility
         {
             var count = 0;
             foreach (var process in Process.GetProcesses())
-                if (process.ProcessName == processName || RunsProgram(process.Id, processName))
-                    count++;
+            {
+                try
+                {
+                    if (process.ProcessName == processName || RunsProgram(process.Id, processName))
+                        count++;
+                }
+                catch (System.InvalidOperationException)
+                {
+                    // The process ended while the list was read.
+                }
+            }
             return count;
         }
 
