@@ -68,6 +68,15 @@ namespace Mivolin.Tests.Support
             });
         }
 
+        public static bool Enabled(Control window, string text)
+        {
+            return On(window, () =>
+            {
+                var button = Find(window, text);
+                return button != null && button.Enabled;
+            });
+        }
+
         public static void WaitFor(Func<bool> condition, string what)
         {
             for (var attempt = 0; attempt < 300 && !condition(); attempt++) Thread.Sleep(100);

@@ -69,6 +69,7 @@ namespace Mivolin.Tests.Window
             _adapter.Purchase(2056, 0);
             _events.Click("Afterpay");
             Type("12345");
+            Assert.False(Ui.Enabled(_events.Window, "Complete Purchase"));
             _events.Click("Cancel Transaction");
 
             Assert.True(_events.Shows("Afterpay"));
