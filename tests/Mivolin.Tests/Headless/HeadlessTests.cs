@@ -47,19 +47,19 @@ namespace Mivolin.Tests.Headless
             _asked.Reset();
             // The simulator's cashier takes a moment; the question is asked once all the same.
             Thread.Sleep(600);
-            _adapter.AnswerQuestion(answer);
+            PosThread.Run(() => { _adapter.AnswerQuestion(answer); return true; });
         }
 
         [Fact]
         public void PurchasePlainAndWithSurchargeAndRefund()
         {
-            Assert.True(_adapter.Purchase(1000, 0));
+            Assert.True(PosThread.Run(() => _adapter.Purchase(1000, 0)));
             Wait();
             Assert.Equal(Transaction.APPROVED, _completed.Result);
-            Assert.True(_adapter.PurchaseAdditionalData(1000, 0, "{\"enableSurcharge\":true}"));
+            Assert.True(PosThread.Run(() => _adapter.PurchaseAdditionalData(1000, 0, "{\"enableSurcharge\":true}")));
             Wait();
             Assert.Equal("<surcharge-amount>10</surcharge-amount>", _completed.GetExtraData());
-            Assert.True(_adapter.Refund(900));
+            Assert.True(PosThread.Run(() => _adapter.Refund(900)));
             Wait();
 
             Assert.Contains("REFUND", _receipts[2].Text);
@@ -69,7 +69,7 @@ namespace Mivolin.Tests.Headless
         [Fact]
         public void StatusMessagesArriveAsTheyCome()
         {
-            _adapter.Purchase(1000, 0);
+            PosThread.Run(() => _adapter.Purchase(1000, 0));
             Wait();
 
             lock (_messages)
@@ -79,7 +79,7 @@ namespace Mivolin.Tests.Headless
         [Fact]
         public void TwoQuestionsAreAskedOnceEachAndAnsweredOnce()
         {
-            _adapter.Purchase(1054, 0);
+            PosThread.Run(() => _adapter.Purchase(1054, 0));
             Answer("YES");
             Answer("NO");
             Wait();
@@ -93,9 +93,9 @@ namespace Mivolin.Tests.Headless
         [Fact]
         public void CancelDuringATransaction()
         {
-            _adapter.Purchase(1056, 0);
+            PosThread.Run(() => _adapter.Purchase(1056, 0));
             Thread.Sleep(1000);
-            _adapter.AttemptCancel();
+            PosThread.Run(() => { _adapter.AttemptCancel(); return true; });
             Wait();
 
             Assert.Equal(Transaction.CANCELLED, _completed.Result);
@@ -105,7 +105,7 @@ namespace Mivolin.Tests.Headless
         [Fact]
         public void ErrorReachesThePos()
         {
-            _adapter.Purchase(1055, 0);
+            PosThread.Run(() => _adapter.Purchase(1055, 0));
             Wait();
 
             Assert.Equal("There was an internal error in the Mivolin integration server. Please notify Mivolin. (500).", _error.ErrorMessage);
@@ -115,9 +115,9 @@ namespace Mivolin.Tests.Headless
         [Fact]
         public void SecondRequestIsRefusedAndTheRunningOneGoesOn()
         {
-            Assert.True(_adapter.Purchase(1052, 0));
+            Assert.True(PosThread.Run(() => _adapter.Purchase(1052, 0)));
             Assert.True(_asked.Wait(30000));
-            Assert.False(_adapter.Refund(500));
+            Assert.False(PosThread.Run(() => _adapter.Refund(500)));
             Answer("YES");
             Wait();
 

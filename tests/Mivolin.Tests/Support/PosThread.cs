@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -12,6 +13,7 @@ namespace Mivolin.Tests.Support
     public static class PosThread
     {
         private static Thread _thread;
+        private static SynchronizationContext _context;
 
         public static void Start()
         {
@@ -19,13 +21,24 @@ namespace Mivolin.Tests.Support
             var ready = new ManualResetEventSlim();
             _thread = new Thread(() =>
             {
-                SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                _context = new WindowsFormsSynchronizationContext();
+                SynchronizationContext.SetSynchronizationContext(_context);
                 ready.Set();
                 Application.Run();
             }) { IsBackground = true };
             _thread.SetApartmentState(ApartmentState.STA);
             _thread.Start();
             ready.Wait();
+        }
+
+        /// <summary>
+        /// Runs a call on the POS's UI thread, where a POS program makes its calls and gets its events.
+        /// </summary>
+        public static T Run<T>(Func<T> call)
+        {
+            var result = default(T);
+            _context.Send(state => result = call(), null);
+            return result;
         }
     }
 }
