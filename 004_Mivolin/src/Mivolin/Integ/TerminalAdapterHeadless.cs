@@ -21,12 +21,6 @@ namespace Mivolin.Integ
         /// </summary>
         private IMainPresenter _presenter;
 
-        /// <summary>
-        /// The question the POS was last asked; the presenter shows it again after every update
-        /// until it is answered, but the POS is asked once.
-        /// </summary>
-        private string _questionAsked;
-
         #region Implementation Of Ua API
 
         /// <summary>The receipt returned.</summary>
@@ -54,7 +48,6 @@ namespace Mivolin.Integ
         /// <param name="answer">Answer Yes or No for predefined questions.</param>
         public void AnswerQuestion(string answer)
         {
-            _questionAsked = null;
             // Through the getter, so a presenter is built on demand if none exists yet.
             Presenter.AnswerQuestion(answer);
         }
@@ -98,9 +91,6 @@ namespace Mivolin.Integ
             // Any IQuestion that is neither Question nor RetryQuestion throws InvalidCastException
             // here.
             var normalQuestion = (Question)question;
-            var questionAsked = normalQuestion.Text + "|" + normalQuestion.GetAnswersCommaDelimited();
-            if (questionAsked == _questionAsked) return;
-            _questionAsked = questionAsked;
             Logger.LogQuestionAskedEvent(normalQuestion);
             if (QuestionAsked != null) QuestionAsked(normalQuestion);
         }
@@ -144,7 +134,6 @@ namespace Mivolin.Integ
         [CoverageEx]
         public void RemoveQuestion()
         {
-            _questionAsked = null;
         }
 
         /// <summary>Cancel finished.</summary>
@@ -239,7 +228,6 @@ namespace Mivolin.Integ
             var transactionInitiated = false;
             if (!_transactionInProgress)
             {
-                _questionAsked = null;
                 // Dropping the presenter here means the transaction starts on a freshly resolved
                 // one.
                 ClearPresenter();

@@ -36,6 +36,11 @@ namespace Mivolin.Integ.Presenters
         private bool _updatesOff;
         private bool _updatesStopped;
         private string _lastReceiptText = string.Empty;
+        /// <summary>
+        /// The question last put to the view; every update repeats it until it is answered, and
+        /// the view is asked once.
+        /// </summary>
+        private string _questionAsked;
 
         private Transaction _transaction = new Transaction();
         protected ILog _logger = NullLogger.Instance;
@@ -136,6 +141,7 @@ namespace Mivolin.Integ.Presenters
             if (_bgwUpdate != null)
                 _bgwUpdate.CancelAsync();
             StopUpdates();
+            _questionAsked = null;
             _view.RemoveQuestion();
             _view.DisplayStatus("Sending Cancel ...");
             var request = new Request(Transaction);
@@ -147,6 +153,7 @@ namespace Mivolin.Integ.Presenters
 
         public void AnswerQuestion(string inputText)
         {
+            _questionAsked = null;
             _questionPresenter.AnswerQuestion(this, inputText);
         }
 
@@ -225,10 +232,12 @@ namespace Mivolin.Integ.Presenters
             foreach (var message in transaction.HealthpointMessages)
                 MessageBox.Show(message, "Healthpoint Bulletin");
 
-            if (transaction.HasQuestion)
-                _questionPresenter.AskQuestion(this, transaction.Question);
-            else
+            var question = transaction.HasQuestion ? transaction.Question.Text + "|" + transaction.Question.GetAnswersCommaDelimited() : null;
+            if (question == null)
                 _view.DisplayStatus(transaction.CurrentMessage);
+            else if (question != _questionAsked)
+                _questionPresenter.AskQuestion(this, transaction.Question);
+            _questionAsked = question;
             _view.PreviousMessages = transaction.PreviousMessages();
         }
 

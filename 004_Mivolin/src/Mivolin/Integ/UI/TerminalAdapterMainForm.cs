@@ -28,10 +28,6 @@ namespace Mivolin.Integ.UI
 
     private TransactionRequest _transactionRequest;
     private Transaction _transaction;
-    /// <summary>
-    /// The question on screen; every poll asks it again until it is answered.
-    /// </summary>
-    private string _displayedQuestion;
 
     private Label _lblStatus;
     private TextBox _txtPreviousMessages;
@@ -97,11 +93,7 @@ namespace Mivolin.Integ.UI
     public void DisplayQuestion(IQuestion question)
     {
       var answers = question.GetAnswers();
-      var displayedQuestion = question.GetText() + "|" + string.Join("|", answers);
-      if (displayedQuestion == _displayedQuestion)
-        return;
       RemoveQuestion();
-      _displayedQuestion = displayedQuestion;
       _lblStatus.Text = question.GetText();
       if (answers.Length == 0)
       {
@@ -127,7 +119,6 @@ namespace Mivolin.Integ.UI
 
     public void RemoveQuestion()
     {
-      _displayedQuestion = null;
       _tmrAutomaticYes.Stop();
       _pnlAnswers.Controls.Clear();
       _pnlInput.Visible = false;
