@@ -30,7 +30,7 @@ namespace Mivolin.Common.Utility
 
         public bool KeyExists(string key)
         {
-            using (var registryKey = OpenKey(key, false))
+            using (var registryKey = OpenKey(key))
                 return registryKey != null;
         }
 
@@ -40,9 +40,7 @@ namespace Mivolin.Common.Utility
         /// </summary>
         public void SetRegistryValue(string key, string valueName, string value)
         {
-            var separator = key.IndexOf('\\');
-            using (var hive = Hive(key.Substring(0, separator)))
-            using (var registryKey = hive.CreateSubKey(key.Substring(separator + 1).TrimEnd('\\')))
+            using (var registryKey = Hive(key).CreateSubKey(SubKey(key)))
             {
                 registryKey.SetValue(valueName, value ?? string.Empty);
                 registryKey.Flush();
@@ -57,7 +55,7 @@ namespace Mivolin.Common.Utility
         public Dictionary<string, string> GetRegistryValues(string key)
         {
             var values = new Dictionary<string, string>();
-            using (var registryKey = OpenKey(key, false))
+            using (var registryKey = OpenKey(key))
             {
                 if (registryKey == null) return values;
                 foreach (var valueName in registryKey.GetValueNames())
@@ -68,9 +66,7 @@ namespace Mivolin.Common.Utility
 
         public void DeleteKey(string key)
         {
-            var separator = key.IndexOf('\\');
-            using (var hive = Hive(key.Substring(0, separator)))
-                hive.DeleteSubKeyTree(key.Substring(separator + 1), false);
+            Hive(key).DeleteSubKeyTree(SubKey(key), false);
         }
 
         public string GetRegistryValue(string key, string valueName, string defaultValue)
@@ -79,16 +75,22 @@ namespace Mivolin.Common.Utility
             return value == null ? defaultValue : value.ToString();
         }
 
-        private static RegistryKey OpenKey(string key, bool writable)
+        private static RegistryKey OpenKey(string key)
         {
-            var separator = key.IndexOf('\\');
-            using (var hive = Hive(key.Substring(0, separator)))
-                return hive.OpenSubKey(key.Substring(separator + 1).TrimEnd('\\'), writable);
+            return Hive(key).OpenSubKey(SubKey(key));
         }
 
-        private static RegistryKey Hive(string name)
+        private static RegistryKey Hive(string key)
         {
-            return name == "HKEY_CURRENT_USER" ? Registry.CurrentUser : Registry.LocalMachine;
+            return key.StartsWith(@"HKEY_CURRENT_USER\") ? Registry.CurrentUser : Registry.LocalMachine;
+        }
+
+        /// <summary>
+        /// The path below the hive, e.g. Software\Mivolin for HKEY_LOCAL_MACHINE\Software\Mivolin\.
+        /// </summary>
+        private static string SubKey(string key)
+        {
+            return key.Substring(key.IndexOf('\\') + 1).TrimEnd('\\');
         }
     }
 }
