@@ -1,4 +1,5 @@
 using System;
+using System.Windows.Forms;
 using Mivolin.Common.Utility;
 using Mivolin.Common.Settings;
 using Mivolin.Integ;
@@ -143,10 +144,20 @@ namespace Mivolin.Tests.Window
         [Fact]
         public void TabIsOpenedThenClosedOrVoided()
         {
-            _adapter.OpenTab(5000);
-            var first = _events.Wait().Completed.GetCompletionReference();
-            _adapter.OpenTab(5000, "4444");
-            var second = _events.Wait().Completed.GetCompletionReference();
+            // As the example's Bar Tabs window does, the POS shows a modal message for the receipt,
+            // still open when the transaction completes; the transaction window closes all the same.
+            Form message = null;
+            _adapter.ReceiptReturned += receipt => { message = new Form(); message.ShowDialog(); };
+            Func<Func<bool>, string> open = openTab =>
+            {
+                PosThread.Run(openTab);
+                var reference = _events.Wait().Completed.GetCompletionReference();
+                Ui.WaitFor(() => !_events.Window.Visible, "The transaction window stayed open over the POS's message.");
+                Ui.Close(message);
+                return reference;
+            };
+            var first = open(() => _adapter.OpenTab(5000));
+            var second = open(() => _adapter.OpenTab(7525, "4444"));
             var tabs = new TerminalAdapterTabCompletion();
 
             Assert.Equal("APPROVED", tabs.CloseTab(first, 4900).GetResult());

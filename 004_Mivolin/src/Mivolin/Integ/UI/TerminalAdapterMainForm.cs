@@ -159,10 +159,14 @@ namespace Mivolin.Integ.UI
         worker.ReportProgress((int)mivolinEvent, payload);
     }
 
+    /// <summary>
+    /// Ends the dialog through its result: Mono ignores Close() while a form the POS shows in its
+    /// handlers is the active modal one.
+    /// </summary>
     private void Finish()
     {
       RemoveQuestion();
-      Close();
+      DialogResult = DialogResult.OK;
     }
 
     private void AnswerClick(object sender, EventArgs e)
