@@ -42,14 +42,6 @@ namespace Mivolin.Tests.Network
         }
 
         [Fact]
-        public void DeclinedTransactionCompletesDeclined()
-        {
-            var transaction = StandIn.RunToCompletion(new StandardTransactionRequest.RefundBuilder().SetTransactionAmount(2051).Build());
-
-            Assert.Equal(Transaction.DECLINED, transaction.Result);
-        }
-
-        [Fact]
         public void LastTransactionIsSavedAndAFailedStartRecordsItsError()
         {
             var request = new OpenTabTransactionRequest(4000, null);

@@ -15,8 +15,8 @@ namespace Interface.FW.SystemTray
     public class ContainerBuilderFW
     {
         /// <summary>
-        /// Every component uses Windsor's default singleton lifestyle except
-        /// FolderWatcherPresenter, which is transient and gives a new instance on each Resolve.
+        /// Every component, FolderWatcherPresenter included, is a singleton: one instance for
+        /// every Resolve.
         /// </summary>
         public IWindsorContainer Build()
         {
