@@ -18,6 +18,7 @@ namespace Mivolin.Tests.Config
     /// <summary>
     /// The configuration program's window, as its Main shows it, against the stand-in.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class PreferencesTests : IDisposable
     {
         private const string User = @"HKEY_CURRENT_USER\Software\Mivolin\";

@@ -9,6 +9,7 @@ using Xunit;
 
 namespace Mivolin.Tests.Core
 {
+    [Collection(SavedSettings.Collection)]
     public class ConfigurationTests
     {
         public ConfigurationTests()

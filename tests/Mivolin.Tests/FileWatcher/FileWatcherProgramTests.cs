@@ -11,6 +11,7 @@ namespace Mivolin.Tests.FileWatcher
     /// <summary>
     /// The folder-watcher program itself, started as the README starts it.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class FileWatcherProgramTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "mivolin-folder-" + Guid.NewGuid().ToString("N"));

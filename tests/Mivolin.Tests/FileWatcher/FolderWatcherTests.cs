@@ -14,6 +14,7 @@ namespace Mivolin.Tests.FileWatcher
     /// Request files through the folder-watcher's presenter, joined as its Main joins it, against
     /// the stand-in integration server.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class FolderWatcherTests : IDisposable
     {
         private readonly string _folder = Path.Combine(Path.GetTempPath(), "mivolin-folder-" + Guid.NewGuid().ToString("N"));

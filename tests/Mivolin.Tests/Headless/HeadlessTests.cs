@@ -12,6 +12,7 @@ namespace Mivolin.Tests.Headless
     /// The example's HeadlessSimulator jobs: the POS gets the adapter's events and answers through
     /// AnswerQuestion and AttemptCancel, with no window of the library's.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class HeadlessTests
     {
         private readonly TerminalAdapterHeadless _adapter = new TerminalAdapterHeadless(new POSInformation("ACME", "ACME POS", "1.2.3"));

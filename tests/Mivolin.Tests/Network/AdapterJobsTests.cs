@@ -14,6 +14,7 @@ namespace Mivolin.Tests.Network
     /// The adapters that need no transaction window, through the real container and web requests,
     /// against the stand-in integration server.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class AdapterJobsTests : IDisposable
     {
         private static readonly string Today = DateTime.Now.ToString("yyyyMMdd");

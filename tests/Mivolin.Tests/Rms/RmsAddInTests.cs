@@ -14,6 +14,7 @@ namespace Mivolin.Tests.Rms
     /// The retail POS add-in as its host calls it, with the stand-in host objects and the stand-in
     /// integration server. The add-in's own dialogs are answered as a cashier would.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class RmsAddInTests : IDisposable
     {
         private const string Rms = @"HKEY_LOCAL_MACHINE\SOFTWARE\Mivolin\RMS.Interface\";

@@ -12,6 +12,7 @@ namespace Mivolin.Tests.Updater
     /// The updater's run, joined as its Main joins it, against the stand-in update server and the
     /// msiexec stand-in.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class UpdateRunnerTests : IDisposable
     {
         private const string Server = "https://integrationdownloads.mivolin.com/MivolinTerminalAdapter/Current/";

@@ -12,6 +12,7 @@ namespace Mivolin.Tests.Window
     /// Afterpay from the transaction window, against the stand-in payment gateway. A stand-in
     /// transaction of 56 cents waits, so the card transaction runs beside the offer.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class AfterpayTests : IDisposable
     {
         private readonly TerminalAdapter _adapter;

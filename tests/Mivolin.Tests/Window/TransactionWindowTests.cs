@@ -13,6 +13,7 @@ namespace Mivolin.Tests.Window
     /// The example POS program's jobs, through the adapters as it calls them and the transaction
     /// window, against the stand-in integration server.
     /// </summary>
+    [Collection(SavedSettings.Collection)]
     public class TransactionWindowTests : IDisposable
     {
         private readonly TerminalAdapter _adapter;
