@@ -37,8 +37,6 @@ namespace Mivolin.Tests.Updater
         {
             IoC.Initialise(null);
             Environment.ExitCode = 0;
-            Serve("1.0.0", "<include><pos mid=\"*\" tid=\"*\"/></include><exclude/>");
-            File.WriteAllText(_installer, "stand-in package");
         }
 
         private void Serve(string version, string selectiveUpdate)
