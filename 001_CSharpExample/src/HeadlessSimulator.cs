@@ -105,8 +105,14 @@ namespace CSharpExample
 
         void startPurchase_Click(object sender, EventArgs e)
         {
-            int amount = Convert.ToInt32(Double.Parse(this._txtAmount.Text));
-            int cashOut = Convert.ToInt32(Double.Parse(this._txtCashout.Text));
+            double amountValue, cashOutValue;
+            if (!Double.TryParse(this._txtAmount.Text, out amountValue) || !Double.TryParse(this._txtCashout.Text, out cashOutValue))
+            {
+                System.Windows.Forms.MessageBox.Show("Amount and cashout must be numbers");
+                return;
+            }
+            int amount = Convert.ToInt32(amountValue);
+            int cashOut = Convert.ToInt32(cashOutValue);
 
             bool flowControlSurcharge = _enableSurchargeYes.Checked || _enableSurchargeNo.Checked;
             if (!flowControlSurcharge)
@@ -129,7 +135,13 @@ namespace CSharpExample
 
         private void startRefund_Click(object sender, EventArgs e)
         {
-            _terminalAdapterHeadless.Refund(Convert.ToInt32(Double.Parse(this._txtAmount.Text)));
+            double amount;
+            if (!Double.TryParse(this._txtAmount.Text, out amount))
+            {
+                System.Windows.Forms.MessageBox.Show("Amount must be a number");
+                return;
+            }
+            _terminalAdapterHeadless.Refund(Convert.ToInt32(amount));
         }
 
         private void attemptCancel_Click(object sender, EventArgs e)

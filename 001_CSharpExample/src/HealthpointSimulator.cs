@@ -21,7 +21,7 @@ namespace CSharpExample {
 
             /// <summary>
             /// Adds the amounts as whole numbers, e.g. items of "10008" and "500" give "10508".
-            /// Convert.ToInt32 throws on a non-numeric amount and the sum can overflow int.
+            /// Only whole amounts are added to the claim, but the sum can overflow int.
             /// </summary>
             public string Sum() {
                 var sum = 0;
@@ -162,6 +162,11 @@ namespace CSharpExample {
         }
 
         private void _btnAddItem_Click(object sender, EventArgs e) {
+            int amount;
+            if (!Int32.TryParse(_txtAmount.Text, out amount)) {
+                MessageBox.Show("Amount must be a whole number");
+                return;
+            }
             _claimItems.Add(new ClaimItem(_txtAmount.Text, _txtItemCode.Text, _txtServiceRef.Text,
                 _txtPatientID.Text, _txtServiceDate.Text));
             RefreshBoxes();
@@ -177,8 +182,7 @@ namespace CSharpExample {
         }
 
         /// <summary>
-        /// Order matters: setting the payload, count and total each fire RefreshUriBox through
-        /// TextChanged, and count and total must already hold numbers when it parses them. The
+        /// Setting the payload, count and total each fire RefreshUriBox through TextChanged. The
         /// final explicit call covers the case where no text actually changed.
         /// </summary>
         private void RefreshBoxes() {
@@ -190,23 +194,26 @@ namespace CSharpExample {
         }
 
         /// <summary>
-        /// Rebuilds the request preview from the current field values on every edit. Int32.Parse
-        /// and Int64.Parse throw on empty or non-numeric item count or total, so typing in those
-        /// boxes can raise an exception mid-edit.
+        /// Rebuilds the request preview from the current field values on every edit. While the
+        /// item count or total is empty or non-numeric, e.g. mid-edit, the preview stays as it was.
         /// </summary>
         private void RefreshUriBox(object sender, EventArgs e) {
+            int itemCount;
+            long totalAmount;
+            if (!Int32.TryParse(_txtItemCount.Text, out itemCount) || !Int64.TryParse(_txtTotalAmount.Text, out totalAmount))
+                return;
             TransactionRequest requestManager;
             if (_chkCancel.Checked) {
                 requestManager = new HealthpointTransactionRequest.CancelBuilder()
                     .SetServiceProviderInformation(new ServiceProviderInformation(_txtServiceType.Text, _txtProviderID.Text))
-                    .SetClaimDetails(new ClaimDetails(Int32.Parse(_txtItemCount.Text), Int64.Parse(_txtTotalAmount.Text)))
+                    .SetClaimDetails(new ClaimDetails(itemCount, totalAmount))
                     .SetRefTag(_txtRefTag.Text)
                     .SetPayload(_txtPayload.Text).Build();
             }
             else {
                 requestManager = new HealthpointTransactionRequest.ClaimBuilder()
                     .SetServiceProviderInformation(new ServiceProviderInformation(_txtServiceType.Text, _txtProviderID.Text))
-                    .SetClaimDetails(new ClaimDetails(Int32.Parse(_txtItemCount.Text), Int64.Parse(_txtTotalAmount.Text)))
+                    .SetClaimDetails(new ClaimDetails(itemCount, totalAmount))
                     .SetPayload(_txtPayload.Text).Build();
             }
 
