@@ -73,6 +73,15 @@ namespace Mivolin.Tests.FileWatcher
         }
 
         [Fact]
+        public void RequestWhoseResponseCannotBeWrittenEndsAsErrorAndTheNextIsServed()
+        {
+            // A folder stands where the completion's event file would go.
+            Directory.CreateDirectory(Path.Combine(_folder, "sale1.0002.event"));
+            Assert.Equal("error", Run("sale1", "[Request]", "RequestType=Purchase", "AmountPurchase=1000"));
+            Assert.Equal("complete", Run("sale2", "[Request]", "RequestType=Purchase", "AmountPurchase=1000"));
+        }
+
+        [Fact]
         public void RefundRequestGivesReceiptAndCompletionEvents()
         {
             Assert.Equal("complete", Run("refund1", "[Request]", "RequestType=Refund", "AmountRefund=700"));

@@ -17,6 +17,7 @@ using log4net;
 using Mivolin.Common.Utility.CompactFramework.Hacks;
 using System.IO;
 using Path = System.IO.Path;
+using FileNames = Interface.FW.Common.FileNames;
 
 namespace Interface.FW.Presenter
 {
@@ -56,6 +57,11 @@ namespace Interface.FW.Presenter
         /// FinishTransaction; the field holds one stream, matching one request at a time.
         /// </summary>
         private FileStream _lockedFileStream;
+        /// <summary>
+        /// Set by a background writer that could not write its response file, so the request ends
+        /// as error rather than complete.
+        /// </summary>
+        private bool _responseWriteFailed;
         
         private string _folderPath = string.Empty;
         private bool _watching = false;
@@ -104,6 +110,7 @@ namespace Interface.FW.Presenter
         {
             // Response numbering restarts at 1 for each request file.
             _eventNumber = 0;
+            _responseWriteFailed = false;
             _logger.InfoFormat("FileWatcher: New request - Filename: {0}", requestFilePath);
             // Despite its name, this holds the incoming file's own base name, e.g.
             // C:\pos\sale42.request gives sale42. It names this file's responses in the catch
@@ -157,8 +164,8 @@ namespace Interface.FW.Presenter
                     _transactionCompletedReset.WaitOne();
                 }                
                 
-                // Reached only after a response has been written; the file is unlocked and renamed
-                // to complete.
+                // Reached only after a response has been written, or its write has failed; the file
+                // is unlocked and renamed to complete, or to error after a failed write.
                 FinishTransaction(requestFilePath);
             }
             catch (RequestException e)
@@ -262,12 +269,13 @@ namespace Interface.FW.Presenter
 
         private void FinishTransaction(string requestFilePath)
         {
-            FinishTransaction(requestFilePath, "complete");
+            FinishTransaction(requestFilePath, _responseWriteFailed ? FileNames.REQUEST_ERROR : "complete");
         }        
 
         /// <summary>
         /// Releases the stream taken by LockFile before renaming the request file to its final
-        /// extension; the one-argument overload passes complete.
+        /// extension; the one-argument overload passes complete, or error once a response could not
+        /// be written.
         /// </summary>
         private void FinishTransaction(string requestFilePath, string fileExtension)
         {
@@ -303,7 +311,7 @@ namespace Interface.FW.Presenter
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing recipt returned message", ex);
-                    throw;
+                    _responseWriteFailed = true;
                 }
             });
         }
@@ -325,7 +333,8 @@ namespace Interface.FW.Presenter
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing transaction completed message", ex);
-                    throw;
+                    _responseWriteFailed = true;
+                    _transactionCompletedReset.Set();
                 }
             });
         }
@@ -334,19 +343,24 @@ namespace Interface.FW.Presenter
         {
             _logger.InfoFormat("FileWatcher: Error occurred - ErrorMessage: {0}", error.ErrorMessage);
             int seqNumber = _eventNumber = _eventNumber + 1;
+            // Taken now, so a write that runs once the next request has begun still answers this
+            // one and cannot end the next one's wait.
+            string posFileNameReference = Request.PosFileNameReference;
+            ManualResetEvent transactionCompletedReset = _transactionCompletedReset;
             ThreadPool.QueueUserWorkItem(delegate
             {
                 try
                 {
-                    _fileWriter.ErrorOccurred(error, Request.PosFileNameReference, seqNumber);
+                    _fileWriter.ErrorOccurred(error, posFileNameReference, seqNumber);
                     // An error ends the wait just as a completion does; when called from the catch
                     // block in ProcessRequest, nothing is waiting on it.
-                    _transactionCompletedReset.Set();
+                    transactionCompletedReset.Set();
                 }
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing transaction error message", ex);
-                    throw;
+                    _responseWriteFailed = true;
+                    transactionCompletedReset.Set();
                 }
             });
         }
@@ -368,7 +382,8 @@ namespace Interface.FW.Presenter
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing last transaction resumed message", ex);
-                    throw;
+                    _responseWriteFailed = true;
+                    _continueLastTransactionReset.Set();
                 }
             });
         }

@@ -65,11 +65,12 @@ namespace Interface.FW.SystemTray
 
             _folderPath = new RegistryEditor().GetRegistryValueOrDefault(RegistryKeys.FileWatcher.FOLDER_PATH, "C:/Mivolin/FileWatcher/");
 
-            _presenter.StartWatching(_folderPath);
-            
-            // The handler is attached after StartWatching; Application.Run keeps the message loop
-            // alive with no form until this fires.
+            // The handler is attached before StartWatching, so a watch that ends at once still
+            // ends the program; Application.Run keeps the message loop alive with no form until
+            // this fires.
             _presenter.ShutDown += () => Application.Exit();
+
+            _presenter.StartWatching(_folderPath);
 
             DisplaySystemTrayIcon();
 
