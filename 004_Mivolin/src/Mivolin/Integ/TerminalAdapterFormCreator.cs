@@ -18,12 +18,14 @@ namespace Mivolin.Integ
 		{
 			// A new form is created for each request, so no transaction state carries over between
 			// calls.
-			var form = CreateMainForm();
-			// Must be set before ShowDialog, because the form works from this request once it is
-			// shown.
-			form.TransactionRequest = transactionRequest;
-			form.ShowDialog();
-			return form.Transaction;
+			using (var form = CreateMainForm())
+			{
+				// Must be set before ShowDialog, because the form works from this request once it is
+				// shown.
+				form.TransactionRequest = transactionRequest;
+				form.ShowDialog();
+				return form.Transaction;
+			}
 		}
 
 		private static TerminalAdapterMainForm CreateMainForm()

@@ -24,11 +24,13 @@ namespace Mivolin.Common.Network
         public XmlDocument DownloadXMLDocument(string xmlLocation)
         {
             var httpWebRequest = _requestFactory.BasicXMLRequest(xmlLocation);
-            var httpWebResponse = httpWebRequest.GetResponse();
             var xmlDocument = new XmlDocument();
-            // The whole body is read into one string before parsing; malformed XML makes LoadXml
-            // throw XmlException.
-            xmlDocument.LoadXml(new StreamReader(httpWebResponse.GetResponseStream()).ReadToEnd());
+            using (var httpWebResponse = httpWebRequest.GetResponse())
+            {
+                // The whole body is read into one string before parsing; malformed XML makes LoadXml
+                // throw XmlException.
+                xmlDocument.LoadXml(new StreamReader(httpWebResponse.GetResponseStream()).ReadToEnd());
+            }
             return xmlDocument;
         }
 

@@ -14,7 +14,9 @@ namespace Mivolin.Common.Network
             var request = factory.BasicRequest(url);
             request.Method = "GET";
 
-            var text = new StreamReader(request.GetResponse().GetResponseStream()).ReadToEnd();
+            string text;
+            using (var response = request.GetResponse())
+                text = new StreamReader(response.GetResponseStream()).ReadToEnd();
 
             return text.TrimEnd('\r','\n');
         }

@@ -1,7 +1,6 @@
 /*
  * Holds the installer's download location; UPDATE_TTA_CURRENT_DOWNLOAD joins the base folder,
- * Current, Path.DirectorySeparatorChar and the installer file name into one string each time it is
- * read.
+ * Current, a slash and the installer file name into one string each time it is read.
  */
 using System.IO;
 using Mivolin.Common.IO;
@@ -18,8 +17,7 @@ namespace Mivolin.Common.Setup
         {
             get
             {
-                return string.Format("{0}Current{1}{2}", UPDATE_TTA_BASE_FOLDER,
-                                     Path.DirectorySeparatorChar, UPDATE_TTA_FILENAME);
+                return string.Format("{0}Current/{1}", UPDATE_TTA_BASE_FOLDER, UPDATE_TTA_FILENAME);
             }
         }
     }

@@ -10,9 +10,9 @@ namespace Mivolin.Common.Utility
 	{
         public static string ToDollars(this long amount)
         {
-            float fAmount = amount;
-            fAmount /= 100.0F;
-            return "$" + Math.Round(fAmount, 2).ToString("N");
+            decimal dAmount = amount;
+            dAmount /= 100M;
+            return "$" + Math.Round(dAmount, 2).ToString("N");
         }
 	}
 }

@@ -245,9 +245,10 @@ namespace Mivolin.Integ.Presenters
         {
             Transaction.UpdateErrorsSinceComplete.Add(error);
 
-            // Warning severity is not handled here, so polling simply stops for such errors.
+            // Warning severity ends the transaction as Fatal does, as it does when starting one.
             switch (error.Severity)
             {
+                case ErrorSeverity.Warning:
                 case ErrorSeverity.Fatal:
                     ReportServerError(error);
                     break;
@@ -303,6 +304,12 @@ namespace Mivolin.Integ.Presenters
 
         public void CancelCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A failed worker has no result to read; its exception is reported as a failed cancel.
+            if (e.Error != null)
+            {
+                CancelReceievedServerError(e.Error.Message);
+                return;
+            }
             if (e.Result == null) return;
             var response = (Response)e.Result;
             if (response.ErrorOccurred)

@@ -73,8 +73,9 @@ namespace Mivolin.Integ.UI
 
     void KeyboardBtnClick(object sender, EventArgs e)
     {
-      // Keyboard input stops at 16 characters, matching the trim in the text-changed handler.
-      if (_txtOrderId.Text.Length < _orderIdLength)
+      // Keyboard input stops at 16 characters, matching the trim in the text-changed handler; a
+      // key typed over a selection is still taken.
+      if (_txtOrderId.Text.Length - _txtOrderId.SelectionLength < _orderIdLength)
       {
         string keyChar = ((Button) sender).Text;
         var caretPos = _txtOrderId.SelectionStart;

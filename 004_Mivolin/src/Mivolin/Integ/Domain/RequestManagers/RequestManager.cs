@@ -131,7 +131,7 @@ namespace Mivolin.Integ.Domain.RequestManagers
         {
             return new Dictionary<HttpStatusCode, Error>
                        {
-                           { HttpStatusCode.Accepted, new Error("Request was not accepted by the Mivolin integration server.", ErrorSeverity.Warning) },
+                           { HttpStatusCode.NotAcceptable, new Error("Request was not accepted by the Mivolin integration server.", ErrorSeverity.Warning) },
                            { HttpStatusCode.BadRequest, new Error("Request values do not meet requirements.", ErrorSeverity.Warning) },
                            { HttpStatusCode.Forbidden, new Error("Invalid pairing - please pair again with the terminal.", ErrorSeverity.Fatal) },
                            { HttpStatusCode.NotFound, new Error("Terminal not connected to Mivolin.", ErrorSeverity.Fatal) },

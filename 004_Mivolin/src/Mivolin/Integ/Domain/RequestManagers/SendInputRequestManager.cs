@@ -38,9 +38,8 @@ namespace Mivolin.Integ.Domain.RequestManagers
             }
 
             var inputUrl = string.Format("{0}{1}/{2}/input", _config.FullMivolinIntegrationServerUrl, transactionType, completionRequest.Transaction.ID);
-            // The input value is inserted without URL encoding, so characters such as "&" or "="
-            // would change the form fields.
-            var inputString = string.Format("key={0}&input={1}", _config.TerminalKey, completionRequest.InputValue);
+            // The input value is URI-escaped, so characters such as "&" or "=" stay within it.
+            var inputString = string.Format("key={0}&input={1}", _config.TerminalKey, System.Uri.EscapeDataString(completionRequest.InputValue));
             try
             {
                 // There is no timeout here, so the call blocks until the server responds.

@@ -63,7 +63,7 @@ namespace Mivolin.Integ.Domain.RequestManagers
             // AskRetry, which involves the operator.
             return new System.Collections.Generic.Dictionary<System.Net.HttpStatusCode, Error>
                        {
-                           {System.Net.HttpStatusCode.Accepted, new Error("Request was not accepted by the Mivolin integration server.", ErrorSeverity.Retry) },
+                           {System.Net.HttpStatusCode.NotAcceptable, new Error("Request was not accepted by the Mivolin integration server.", ErrorSeverity.Retry) },
                            {System.Net.HttpStatusCode.BadRequest, new Error("Request values do not meet requirements.", ErrorSeverity.AskRetry)},
                            {System.Net.HttpStatusCode.Forbidden, new Error("Invalid Pairing", ErrorSeverity.AskRetry)},
                            {System.Net.HttpStatusCode.NotFound, new Error("Terminal not connected to Mivolin.", ErrorSeverity.Retry)},

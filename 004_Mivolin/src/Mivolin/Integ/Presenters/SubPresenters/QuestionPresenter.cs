@@ -105,8 +105,13 @@ namespace Mivolin.Integ.Presenters.SubPresenters
 
         public void AnswerQuestionCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A null result ends here without restarting updates, so polling stays stopped after
-            // such a send.
+            // A failed worker has no result to read; its exception is reported as a failed send,
+            // which restarts updates. A null result ends here without restarting them.
+            if (e.Error != null)
+            {
+                SendInputReceievedServerError(e.Error.Message);
+                return;
+            }
             if (e.Result == null) return;
             var response = (Response)e.Result;
             if (response.ErrorOccurred)

@@ -171,5 +171,11 @@ namespace Mivolin.Integ.UI.Controls
         {
             _backspaceBtnClick = backspaceBtnClick;
         }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            if (disposing) _buttonFont.Dispose();
+        }
     }
 }
