@@ -17,41 +17,41 @@ namespace Interface.FW.Domain
             IConfigSource iniConfigSource = new IniConfigSource(iniDocument);
             Request request = new Request();
             
-            IConfig requestSection = GetConfigSection(iniConfigSource.Configs, "Request");
+            IConfig requestSection = GetConfigSection(iniConfigSource.Configs, IniKeys.REQUEST_SECTION_NAME);
             
             // Any RequestType other than Purchase or Refund, including ContinueLastTransaction,
             // maps to ContinueLastTransaction and sets no amount.
-            request.RequestType = GetRequestType(GetStringValue(requestSection, "RequestType"));
+            request.RequestType = GetRequestType(GetStringValue(requestSection, IniKeys.REQUEST_TYPE));
 
             if(request.RequestType == RequestType.Purchase)
             {
-                request.PurchaseAmount = GetIntValue(requestSection, "AmountPurchase", 0);
-                request.CashoutAmount = GetIntValue(requestSection, "AmountCashout", 0);
+                request.PurchaseAmount = GetIntValue(requestSection, IniKeys.AMOUNT_PURCHASE, 0);
+                request.CashoutAmount = GetIntValue(requestSection, IniKeys.AMOUNT_CASHOUT, 0);
             }
             else if(request.RequestType == RequestType.Refund)
             {
-                request.RefundAmount = GetIntValue(requestSection, "AmountRefund", 0);
+                request.RefundAmount = GetIntValue(requestSection, IniKeys.AMOUNT_REFUND, 0);
             }
 
-            request.MerchantID = GetStringValue(requestSection, "Mid");
-            request.TerminalID = GetStringValue(requestSection, "Tid");
+            request.MerchantID = GetStringValue(requestSection, IniKeys.MERCHANT_ID);
+            request.TerminalID = GetStringValue(requestSection, IniKeys.TERMINAL_ID);
 
             // Trim is called on the result, so GetStringValue returning string.Empty rather than
             // null for a missing key keeps these lines from throwing.
-            string posVendor = GetStringValue(requestSection, "PosProductVendor").Trim();
-            string posName = GetStringValue(requestSection, "PosProductName").Trim();
-            string posVersion = GetStringValue(requestSection, "PosProductVersion").Trim();
+            string posVendor = GetStringValue(requestSection, IniKeys.POS_PRODUCT_VENDOR).Trim();
+            string posName = GetStringValue(requestSection, IniKeys.POS_PRODUCT_NAME).Trim();
+            string posVersion = GetStringValue(requestSection, IniKeys.POS_PRODUCT_VERSION).Trim();
 
             // POSInformation is set only when vendor, name and version are all non-blank;
             // otherwise it stays at the Request default.
             if (posVendor != "" && posName != "" && posVersion != "")
             {
-                request.POSInformation = new POSInformation(posVendor, posName, posVersion, GetStringValue(requestSection, "PosSiteReference"));
+                request.POSInformation = new POSInformation(posVendor, posName, posVersion, GetStringValue(requestSection, IniKeys.POS_SITE_REFERENCE));
             }
 
             request.ReturnTipAmount = GetBoolValue(requestSection, "ReturnTipAmount", false);
 
-            request.AdditionalData = GetStringValue(requestSection, "AdditionalData");
+            request.AdditionalData = GetStringValue(requestSection, IniKeys.ADDITIONAL_DATA);
 
             return request;
         }
@@ -128,9 +128,9 @@ namespace Interface.FW.Domain
         private RequestType GetRequestType(string requestType)
         {
             RequestType returnValue;
-            if (requestType.ToLower() == "Purchase".ToLower())
+            if (requestType.ToLower() == Request.PURCHASE.ToLower())
                 returnValue = RequestType.Purchase;
-            else if (requestType.ToLower() == "Refund".ToLower())
+            else if (requestType.ToLower() == Request.REFUND.ToLower())
                 returnValue = RequestType.Refund;
             else returnValue = RequestType.ContinueLastTransaction;
             return returnValue;

@@ -28,15 +28,15 @@ namespace Interface.FW.Domain
         {
             IniSection requestSection = GetRequestSectionCaseInsensitively(document.Sections);
 
-            string requestType = GetValue(requestSection, "RequestType");
+            string requestType = GetValue(requestSection, IniKeys.REQUEST_TYPE);
             // ContinueLastTransaction needs no amount, so it passes here without any key check.
-            if (requestType.ToLower().Equals("Purchase".ToLower()))
+            if (requestType.ToLower().Equals(Request.PURCHASE.ToLower()))
             {
-                CheckKeyExists(requestSection, "AmountPurchase");
+                CheckKeyExists(requestSection, IniKeys.AMOUNT_PURCHASE);
             }
-            else if (requestType.ToLower().Equals("Refund".ToLower()))
+            else if (requestType.ToLower().Equals(Request.REFUND.ToLower()))
             {
-                CheckKeyExists(requestSection, "AmountRefund");
+                CheckKeyExists(requestSection, IniKeys.AMOUNT_REFUND);
             }
         }
 
@@ -52,17 +52,17 @@ namespace Interface.FW.Domain
         {
             IniSection requestSection = GetRequestSectionCaseInsensitively(document.Sections);
 
-            string requestType = GetValue(requestSection, "RequestType");
-            if (requestType.ToLower().Equals("Purchase".ToLower()))
+            string requestType = GetValue(requestSection, IniKeys.REQUEST_TYPE);
+            if (requestType.ToLower().Equals(Request.PURCHASE.ToLower()))
             {
-                ValidateNumber(GetValue(requestSection, "AmountPurchase"), "AmountPurchase");
+                ValidateNumber(GetValue(requestSection, IniKeys.AMOUNT_PURCHASE), IniKeys.AMOUNT_PURCHASE);
                 // Cashout is optional; it is checked only when present and non-empty.
-                if (!string.IsNullOrEmpty(GetValue(requestSection, "AmountCashout")))
-                    ValidateNumber(GetValue(requestSection, "AmountCashout"), "AmountCashout");
+                if (!string.IsNullOrEmpty(GetValue(requestSection, IniKeys.AMOUNT_CASHOUT)))
+                    ValidateNumber(GetValue(requestSection, IniKeys.AMOUNT_CASHOUT), IniKeys.AMOUNT_CASHOUT);
             }
-            else if (requestType.ToLower().Equals("Refund".ToLower()))
+            else if (requestType.ToLower().Equals(Request.REFUND.ToLower()))
             {
-                ValidateNumber(GetValue(requestSection, "AmountRefund"), "AmountRefund");
+                ValidateNumber(GetValue(requestSection, IniKeys.AMOUNT_REFUND), IniKeys.AMOUNT_REFUND);
             }
         }
 
@@ -113,12 +113,12 @@ namespace Interface.FW.Domain
         private void ValidateRequestType(IniDocument document)
         {
             IniSection requestSection = GetRequestSectionCaseInsensitively(document.Sections);          
-            string requestType = GetValue(requestSection, "RequestType");
+            string requestType = GetValue(requestSection, IniKeys.REQUEST_TYPE);
             if (requestType != null)
             {
-                if (requestType.ToLower().Equals("Purchase".ToLower()) ||
-                    requestType.ToLower().Equals("Refund".ToLower()) ||
-                    requestType.ToLower().Equals("ContinueLastTransaction".ToLower()))
+                if (requestType.ToLower().Equals(Request.PURCHASE.ToLower()) ||
+                    requestType.ToLower().Equals(Request.REFUND.ToLower()) ||
+                    requestType.ToLower().Equals(Request.CONTINUE_LAST_TRANSACTION.ToLower()))
                 {
                 return;
                 }

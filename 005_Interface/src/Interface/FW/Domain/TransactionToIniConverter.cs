@@ -22,36 +22,36 @@ namespace Interface.FW.Domain
         {
             var builder = new StringBuilder();
 
-            builder.AppendLine(string.Format("[{0}]", "Event"));
-            builder.AppendLine(string.Format("{0}={1}", "EventIndex", eventNumber));
-            builder.AppendLine(string.Format("{0}={1}", "EventType", "TransactionCompleted"));
+            builder.AppendLine(string.Format("[{0}]", IniKeys.EVENT_SECTION_NAME));
+            builder.AppendLine(string.Format("{0}={1}", IniKeys.EVENT_INDEX, eventNumber));
+            builder.AppendLine(string.Format("{0}={1}", IniKeys.EVENT_TYPE, EventType.TransactionCompleted));
 
             builder.AppendLine();
 
-            builder.AppendLine(string.Format("[{0}]", "Result"));
+            builder.AppendLine(string.Format("[{0}]", IniKeys.COMPLETED_RESULT_SECTION_NAME));
             if (!string.IsNullOrEmpty(transaction.Result))
-                builder.AppendLine(string.Format("{0}={1}", "Result", transaction.Result));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.COMPLETED_RESULT, transaction.Result));
             if (!string.IsNullOrEmpty(transaction.CardType))
-                builder.AppendLine(string.Format("{0}={1}", "CardType", transaction.CardType));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.COMPLETED_CARD_TYPE, transaction.CardType));
             if (!string.IsNullOrEmpty(transaction.ReferenceNumber))
-                builder.AppendLine(string.Format("{0}={1}", "TransactionReference", transaction.ReferenceNumber));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.COMPLETED_TRANSACTION_REFERENCE, transaction.ReferenceNumber));
             if (!string.IsNullOrEmpty(transaction.AuthorisationCode))
-                builder.AppendLine(string.Format("{0}={1}", "AuthorisationCode", transaction.AuthorisationCode));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.COMPLETED_AUTHORISATION_CODE, transaction.AuthorisationCode));
 
-            builder.AppendLine(string.Format("{0}={1}", "NumberOfReceipts", transaction.Receipts.Count));
+            builder.AppendLine(string.Format("{0}={1}", IniKeys.COMPLETED_NUMBER_OF_RECEIPTS, transaction.Receipts.Count));
             if(returnTipAmount)
-                builder.AppendLine(string.Format("{0}={1}", "TipAmount", transaction.TipAmount));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.TIP_AMOUNT, transaction.TipAmount));
 
             if (!string.IsNullOrEmpty(transaction.CardToken))
-                builder.AppendLine(string.Format("{0}={1}", "CardToken", transaction.CardToken));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.CARD_TOKEN, transaction.CardToken));
             if (!string.IsNullOrEmpty(transaction.CardTokenExpiryDateDate))
-                builder.AppendLine(string.Format("{0}={1}", "CardTokenExpiryDate", transaction.CardTokenExpiryDateDate));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.CARD_TOKEN_EXPIRY_DATE, transaction.CardTokenExpiryDateDate));
             if (!string.IsNullOrEmpty(transaction.CardTokenStatusCode))
-                builder.AppendLine(string.Format("{0}={1}", "CardTokenStatusCode", transaction.CardTokenStatusCode));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.CARD_TOKEN_STATUS_CODE, transaction.CardTokenStatusCode));
             if (!string.IsNullOrEmpty(transaction.CardTokenErrorMessage))
-                builder.AppendLine(string.Format("{0}={1}", "CardTokenErrorMessage", transaction.CardTokenErrorMessage));
+                builder.AppendLine(string.Format("{0}={1}", IniKeys.CARD_TOKEN_ERROR_MESSAGE, transaction.CardTokenErrorMessage));
 
-            builder.AppendLine(string.Format("{0}={1}", "ExtraData", transaction.ExtraData));
+            builder.AppendLine(string.Format("{0}={1}", IniKeys.EXTRA_DATA, transaction.ExtraData));
 
             builder.AppendLine();
 

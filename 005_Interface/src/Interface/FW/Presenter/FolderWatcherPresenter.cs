@@ -120,7 +120,7 @@ namespace Interface.FW.Presenter
             {
                 // The file is renamed to .inprogress and locked before parsing, and the renamed
                 // path is used from here on; FinishTransaction renames that path again at the end.
-                requestFilePath = _fileWriter.ModifyFileExtension(requestFilePath, "inprogress");
+                requestFilePath = _fileWriter.ModifyFileExtension(requestFilePath, FileNames.REQUEST_IN_PROGRESS);
                 _lockedFileStream = _fileManager.LockFile(requestFilePath);
                 
                 Request request = _requestFileParser.ParseRequest(requestFilePath);               
@@ -193,7 +193,7 @@ namespace Interface.FW.Presenter
             try
             {
                 _fileWriter.DeletePreviousFilesWithSamePosFileNameReference(this.Request.PosFileNameReference);
-                requestFilePath = _fileWriter.ModifyFileExtension(requestFilePath, "inprogress");
+                requestFilePath = _fileWriter.ModifyFileExtension(requestFilePath, FileNames.REQUEST_IN_PROGRESS);
                 _logger.InfoFormat("requestFilePath = {0}", requestFilePath);
                 _lockedFileStream = _fileManager.LockFile(requestFilePath);
                 Request = _requestFileParser.ParseRequest(requestFilePath);
@@ -220,7 +220,7 @@ namespace Interface.FW.Presenter
         public void StopWatching(string message)
         {
             _logger.InfoFormat("FileWatcher: Stopped watching folder - Reason: {0}", message);
-            _fileManager.DeleteFile(_folderPath + "SHUTDOWN");
+            _fileManager.DeleteFile(_folderPath + FileNames.SHUTDOWN_FILENAME);
             Thread.Sleep(0);
             RaiseShutDownEvent();
             
@@ -269,7 +269,7 @@ namespace Interface.FW.Presenter
 
         private void FinishTransaction(string requestFilePath)
         {
-            FinishTransaction(requestFilePath, _responseWriteFailed ? FileNames.REQUEST_ERROR : "complete");
+            FinishTransaction(requestFilePath, _responseWriteFailed ? FileNames.REQUEST_ERROR : FileNames.REQUEST_COMPLETE);
         }        
 
         /// <summary>

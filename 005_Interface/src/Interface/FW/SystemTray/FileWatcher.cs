@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using Interface.FW.Common;
+using FileNames = Interface.FW.Common.FileNames;
 using Interface.FW.Presenter;
 using Mivolin.Common.IO;
 using Mivolin.Common.Settings;
@@ -63,7 +65,7 @@ namespace Interface.FW.SystemTray
 
             _presenter = IoCFW.Resolve<FolderWatcherPresenter>();
 
-            _folderPath = new RegistryEditor().GetRegistryValueOrDefault(RegistryKeys.FileWatcher.FOLDER_PATH, "C:/Mivolin/FileWatcher/");
+            _folderPath = new RegistryEditor().GetRegistryValueOrDefault(RegistryKeys.FileWatcher.FOLDER_PATH, RegistryDefaults.FOLDER_PATH);
 
             // The handler is attached before StartWatching, so a watch that ends at once still
             // ends the program; Application.Run keeps the message loop alive with no form until
@@ -96,7 +98,7 @@ namespace Interface.FW.SystemTray
         /// </summary>
         private static void StopWatching(object sender, EventArgs e)
         {
-            _fileManager.CreateFile(Dir.AddSepertaorAtEnd(_folderPath) + "SHUTDOWN", "SHUTDOWN");
+            _fileManager.CreateFile(Dir.AddSepertaorAtEnd(_folderPath) + FileNames.SHUTDOWN_FILENAME, FileNames.SHUTDOWN_FILENAME);
         }
     }
 }

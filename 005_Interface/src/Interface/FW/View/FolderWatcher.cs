@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Threading;
+using Interface.FW.Common;
 using Interface.FW.Presenter;
 using Mivolin.Common.Utility;
 
@@ -49,7 +50,7 @@ namespace Interface.FW.View
             // Only the first file returned is handled on each pass; the loop does not sleep while
             // request files remain. Processing is expected to remove or rename the file, or it
             // will be picked up again.
-            string[] filesInWatchingDirectory = Directory.GetFiles(_folderPath, "*.request");
+            string[] filesInWatchingDirectory = Directory.GetFiles(_folderPath, FileNames.REQUEST_FILE_FILTER);
             if (filesInWatchingDirectory.Length > 0 && !string.IsNullOrEmpty(filesInWatchingDirectory[0]))
                 NewRequestFileFound(filesInWatchingDirectory[0]);
             else
@@ -103,7 +104,7 @@ namespace Interface.FW.View
 
         private bool IsThereShutDownFile()
         {
-            return Directory.GetFiles(_folderPath, "SHUTDOWN").Length > 0;
+            return Directory.GetFiles(_folderPath, FileNames.SHUTDOWN_FILENAME).Length > 0;
         }
 
         private void SetupFolder(string path)
