@@ -88,7 +88,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
         {
             string currentAmount = Convert.ToString(GetTenderAmount(tender));
             // Outgoing tenders are stored as negative text, for example "-20".
-            _registryHelper.SetRegistryValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Mivolin\\RMS.Interface\\System\\TotalsProcessed", Convert.ToString(tender.Key), currentAmount);
+            _registryHelper.SetRegistryValue(RegistryKeysVB.TOTALS_PROCESSED_REGISTRY_LOCATION, Convert.ToString(tender.Key), currentAmount);
         }
 
         private List<object> GetTendersWithValidNames(ref object tenders, IList<string> validTenderNames)
@@ -109,7 +109,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             foreach (dynamic tender in validTenders)
             {
                 // A missing registry value reads as "0", so zero means the tender has never been paid.
-                PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Mivolin\\RMS.Interface\\System\\TotalsProcessed", Convert.ToString(tender.Key), "0")));
+                PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue(RegistryKeysVB.TOTALS_PROCESSED_REGISTRY_LOCATION, Convert.ToString(tender.Key), "0")));
                 if (PreviouslyPaidAmount == 0)
                     Logger.InfoFormat("RMS: Tender has not been changed. TenderName: {0}, PreviousValue: {1}, CurrentValue: {2}", tender.Descriptor.Description, PreviouslyPaidAmount, GetTenderAmount(tender));
                 else
@@ -132,7 +132,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             List<object> nonPaidTenders = new List<object>();
             foreach (dynamic tender in tenders)
             {
-                PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Mivolin\\RMS.Interface\\System\\TotalsProcessed", Convert.ToString(tender.Key), "0")));
+                PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue(RegistryKeysVB.TOTALS_PROCESSED_REGISTRY_LOCATION, Convert.ToString(tender.Key), "0")));
                 // A tender with nothing stored and a zero amount is skipped.
                 if (PreviouslyPaidAmount == 0 && GetTenderAmount(tender) != 0)
                     nonPaidTenders.Add(tender);
@@ -160,7 +160,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
         {
             foreach (dynamic tender in tenders)
             {
-                decimal PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue("HKEY_LOCAL_MACHINE\\SOFTWARE\\Mivolin\\RMS.Interface\\System\\TotalsProcessed", Convert.ToString(tender.Key), "0")));
+                decimal PreviouslyPaidAmount = Convert.ToDecimal(Convert.ToDouble(_registryHelper.GetRegistryValue(RegistryKeysVB.TOTALS_PROCESSED_REGISTRY_LOCATION, Convert.ToString(tender.Key), "0")));
                 if (PreviouslyPaidAmount == 0)
                 {
                     continue;

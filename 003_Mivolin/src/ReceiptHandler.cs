@@ -67,12 +67,12 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
 
         private int IndexGiven()
         {
-            return Convert.ToInt32(_registryHelper.GetIntegerAmount("HKEY_CURRENT_USER\\SOFTWARE\\Mivolin\\RMS.Interface\\Receipt.Variable.Index", -1));
+            return Convert.ToInt32(_registryHelper.GetIntegerAmount(RegistryKeysVB.RMS_RECEIPT_VARIABLE, -1));
         }
 
         private bool AllReceiptsNeeded()
         {
-            return _registryHelper.IsRegistryLocationTurnedOn("HKEY_CURRENT_USER\\SOFTWARE\\Mivolin\\RMS.Interface\\Receipt.IncludeAllReceipts", "false");
+            return _registryHelper.IsRegistryLocationTurnedOn(RegistryKeysVB.RMS_RECEIPT_INCLUDE_ALL, "false");
         }
 
         private string JoinAllReceipts(List<Mivolin.Integ.Domain.Receipt> receipts)
