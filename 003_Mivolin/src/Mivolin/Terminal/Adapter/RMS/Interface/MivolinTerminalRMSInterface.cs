@@ -32,7 +32,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
         public const string ClassId = "f4ad8e77-ecc7-4679-a1ad-f943ced6dc52";
         public const string InterfaceId = "f9360fd4-9d9f-4571-85ea-13a94426f2ca";
         public const string EventsId = "923f879c-c95a-486b-8c87-fab6eb7daa00";
-        public IMessageBoxProvider MessageBoxProivder;
+        public IMessageBoxProvider MessageBoxProvider;
         public IRegistryHelper RegistryHelper;
         public IMultipleTenderProcessor MultipleTenderProcessor;
 
@@ -65,7 +65,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             IoCVB.Initialise(builder.Build());
             Logger = IoCVB.Resolve<log4net.ILog>();
             RegistryHelper = IoCVB.Resolve<IRegistryHelper>();
-            MessageBoxProivder = IoCVB.Resolve<IMessageBoxProvider>();
+            MessageBoxProvider = IoCVB.Resolve<IMessageBoxProvider>();
         }
 
         /// <summary>
@@ -94,11 +94,9 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             // keeps approved cash-out from showing up on a failed sale.
             if (result)
             {
-                object transactionTenders = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(transaction, null, "Tenders", new object[0], null, null, null));
-                tenders = transactionTenders;
+                tenders = RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(transaction, null, "Tenders", new object[0], null, null, null));
                 this.PutCashoutInTenders(ref tenders);
-                transactionTenders = tenders;
-                NewLateBinding.LateSetComplex(transaction, null, "Tenders", new object[] { RuntimeHelpers.GetObjectValue(transactionTenders) }, null, null, true, false);
+                NewLateBinding.LateSetComplex(transaction, null, "Tenders", new object[] { RuntimeHelpers.GetObjectValue(tenders) }, null, null, true, false);
             }
 
             LogAllTenders(RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(transaction, null, "Tenders", new object[0], null, null, null)));
@@ -147,22 +145,13 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
                 int amount = Convert.ToInt32(Math.Round(RegistryHelper.GetIntegerAmount(RegistryKeysVB.CASHOUT_TOTALS_REGISTRY_LOCATION, Conversions.ToString(NewLateBinding.LateGet(tender, null, "Key", new object[0], null, null, null)), 0)));
                 Logger.InfoFormat("RMS: Putting Cashout amount of ${0} in {1} Tender to go back to RMS", amount, RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(NewLateBinding.LateGet(tender, null, "Descriptor", new object[0], null, null, null), null, "Description", new object[0], null, null, null)));
 
-                object tmpTender = tender;
-                object argInstance = tmpTender;
-                object[] arrValue = new object[] { Operators.AddObject(NewLateBinding.LateGet(tmpTender, null, "AmountIn", new object[0], null, null, null), amount) };
-
-                NewLateBinding.LateSet(argInstance, null, "AmountIn", arrValue, null, null);
+                NewLateBinding.LateSet(tender, null, "AmountIn", new object[] { Operators.AddObject(NewLateBinding.LateGet(tender, null, "AmountIn", new object[0], null, null, null), amount) }, null, null);
                 totalCashout += amount;
             }
 
             Logger.InfoFormat("RMS: Putting Cashout amount of ${0} in Cash Tender to go back to RMS", totalCashout);
 
-            object tmp = cashTender;
-            object argInstance2 = tmp;
-
-            object[] arrValue2 = new object[] { Operators.AddObject(NewLateBinding.LateGet(tmp, null, "AmountOut", new object[0], null, null, null), totalCashout) };
-
-            NewLateBinding.LateSet(argInstance2, null, "AmountOut", arrValue2, null, null);
+            NewLateBinding.LateSet(cashTender, null, "AmountOut", new object[] { Operators.AddObject(NewLateBinding.LateGet(cashTender, null, "AmountOut", new object[0], null, null, null), totalCashout) }, null, null);
 
             Logger.InfoFormat("RMS: Cash Tender AmountOut is now ${0}", RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(cashTender, null, "AmountOut", new object[0], null, null, null)));
         }
@@ -226,7 +215,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
 
             foreach (string name in tenderNames)
             {
-                temp = Conversions.ToString(Operators.AddObject(temp, Operators.AddObject(Operators.AddObject("'", name), "', ")));
+                temp += "'" + name + "', ";
             }
 
             return temp.Trim().Trim(',');

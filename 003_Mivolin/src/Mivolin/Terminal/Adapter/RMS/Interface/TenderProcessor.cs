@@ -82,7 +82,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             }
             else
             {
-                tenderProcessed = TTAManager.Refund(Conversions.ToDouble(amountOut));
+                tenderProcessed = TTAManager.Refund(amountOut);
             }
             return tenderProcessed;
         }
@@ -99,7 +99,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
         {
             double totalAmount;
             double cashoutAmount;
-            object cashoutTotal;
+            double cashoutTotal;
             bool tenderProcessed = false;
 
             totalAmount = Conversions.ToDouble(NewLateBinding.LateGet(tender, null, "AmountIn", new object[0], null, null, null)) * 100;
@@ -114,13 +114,13 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             }
 
             // purchase the total amount plus the cashout amount
-            tenderProcessed = TTAManager.Purchase(Conversions.ToDouble(totalAmount), Conversions.ToDouble(cashoutTotal));
+            tenderProcessed = TTAManager.Purchase(totalAmount, cashoutTotal);
 
-            if (Conversions.ToBoolean(Operators.AndObject(tenderProcessed, Operators.CompareObjectGreater(cashoutTotal, 0, false))))
+            if (tenderProcessed && cashoutTotal > 0)
             {
                 // The registry keeps the dollar figure, not cents, under the tender key, so it can
                 // later be added back onto the tender and the cash tender.
-                AddCashoutToRegistry(Conversions.ToString(NewLateBinding.LateGet(tender, null, "Key", new object[0], null, null, null)), Conversions.ToDouble(cashoutAmount));
+                AddCashoutToRegistry(Conversions.ToString(NewLateBinding.LateGet(tender, null, "Key", new object[0], null, null, null)), cashoutAmount);
             }
 
             return tenderProcessed;
@@ -129,11 +129,11 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
         private double GetCashoutAmount(object tender)
         {
             double cashoutAmount = 0;
-            object message = string.Format("Processing tender: {0}{1}Amount: ${2}{1}Please enter cashout amount", RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(NewLateBinding.LateGet(tender, null, "Descriptor", new object[0], null, null, null), null, "Description", new object[0], null, null, null)), Environment.NewLine, RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(tender, null, "AmountIn", new object[0], null, null, null)));
+            string message = string.Format("Processing tender: {0}{1}Amount: ${2}{1}Please enter cashout amount", RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(NewLateBinding.LateGet(tender, null, "Descriptor", new object[0], null, null, null), null, "Description", new object[0], null, null, null)), Environment.NewLine, RuntimeHelpers.GetObjectValue(NewLateBinding.LateGet(tender, null, "AmountIn", new object[0], null, null, null)));
 
             // The prompt starts at "0", so if the cashier accepts it unchanged no cash-out is sent
             // or stored.
-            cashoutAmount = MessageBoxProvider.ShowInputBox(Conversions.ToString(message), "Mivolin Terminal Adapter", "0");
+            cashoutAmount = MessageBoxProvider.ShowInputBox(message, "Mivolin Terminal Adapter", "0");
 
             return cashoutAmount;
         }

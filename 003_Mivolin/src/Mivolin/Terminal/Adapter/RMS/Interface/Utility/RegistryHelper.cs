@@ -28,23 +28,23 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface.Utility
         /// </summary>
         public IList<string> ConvertStringHiveToList(string key, string defaultValue)
         {
-            object list = new List<string>();
+            var list = new List<string>();
             string[] tendersArr;
             string value = RegistryEditor.GetRegistryValueOrDefault(key, defaultValue).ToLower();
             tendersArr = value.Split(',');
 
             foreach (string item in tendersArr)
             {
-                NewLateBinding.LateCall(list, null, "Add", new object[] { item.Trim() }, null, null, null, true);
+                list.Add(item.Trim());
             }
 
-            return (IList<string>)list;
+            return list;
         }
 
         public bool IsRegistryLocationTurnedOn(string key, string defaultValue)
         {
             string registryValue = RegistryEditor.GetRegistryValueOrDefault(key, defaultValue);
-            return Operators.CompareString(registryValue.ToLower(), "true", false) == 0;
+            return registryValue.ToLower() == "true";
         }
 
         /// <summary>
@@ -59,10 +59,8 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface.Utility
             {
                 value = Convert.ToInt32(Math.Round(Conversions.ToDouble(RegistryEditor.GetRegistryValue(key, keyName, Conversions.ToString(defaultValue)))));
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(ex);
-                ProjectData.ClearProjectError();
             }
 
             return value;
