@@ -42,7 +42,7 @@ namespace Mivolin.Terminal.Adapter.Install.Framework
                     NotifyStop(result.Message);
 
                 if (result.Failed)
-                    NotifiyError(result.Message);
+                    NotifyError(result.Message);
 
                 // A warning does not stop the run, and a failed or stopped task's values are never
                 // merged.
@@ -50,7 +50,7 @@ namespace Mivolin.Terminal.Adapter.Install.Framework
                     break;
 
                 if (result.HasWarning)
-                    NotifiyWarning(result.Message);
+                    NotifyWarning(result.Message);
 
                 // Keys from the task's result overwrite existing ones of the same name.
                 if (result.Values != null)
@@ -73,7 +73,7 @@ namespace Mivolin.Terminal.Adapter.Install.Framework
             return task.Execute();
         }
 
-        public void NotifiyWarning(string message)
+        public void NotifyWarning(string message)
         {
             if(_displayPopups)
                 MessageBox.Show(message, _programName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
@@ -81,7 +81,7 @@ namespace Mivolin.Terminal.Adapter.Install.Framework
             EventLog.WriteEntry(_programName, message, EventLogEntryType.Warning);
         }
 
-        public void NotifiyError(string message)
+        public void NotifyError(string message)
         {
             if (_displayPopups)
                 MessageBox.Show(message, _programName, MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -44,9 +44,9 @@ namespace Mivolin.Terminal.Adapter.Updater.Utilities
             // means update no one except what the include list names, so the result is inverted
             // with the lists swapped.
             if (ContainsMid(includeValues, "*"))
-                isAllowedToUpdate = UpdateAlgorithmn(mid, tid, includeValues, excludeValues);
+                isAllowedToUpdate = UpdateAlgorithm(mid, tid, includeValues, excludeValues);
             else if (ContainsMid(excludeValues, "*"))
-                isAllowedToUpdate = !UpdateAlgorithmn(mid, tid, excludeValues, includeValues);
+                isAllowedToUpdate = !UpdateAlgorithm(mid, tid, excludeValues, includeValues);
 
             return isAllowedToUpdate;
         }
@@ -80,17 +80,17 @@ namespace Mivolin.Terminal.Adapter.Updater.Utilities
         /// with this terminal or with "*". Example: include "*", exclude mid "A" tid "*", and
         /// include also has "A"/"7": terminal "7" of "A" updates, terminal "8" does not.
         /// </summary>
-        private bool UpdateAlgorithmn(string mid, string tid, IEnumerable<PosDetail> staredList, IEnumerable<PosDetail> nonStaredList)
+        private bool UpdateAlgorithm(string mid, string tid, IEnumerable<PosDetail> starredList, IEnumerable<PosDetail> nonStarredList)
         {
             bool isAllowedToUpdate = true;
-            if (ContainsMid(nonStaredList, mid))
+            if (ContainsMid(nonStarredList, mid))
             {
-                if (TidValue(nonStaredList, mid) == tid)
+                if (TidValue(nonStarredList, mid) == tid)
                     isAllowedToUpdate = false;
-                else if (TidValue(nonStaredList, mid) == "*")
+                else if (TidValue(nonStarredList, mid) == "*")
                 {
                     isAllowedToUpdate = false;
-                    if (ContainsMid(staredList, mid) && TidValue(staredList, mid) == tid)
+                    if (ContainsMid(starredList, mid) && TidValue(starredList, mid) == tid)
                         isAllowedToUpdate = true;
                 }
             }
