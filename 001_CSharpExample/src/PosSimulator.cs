@@ -47,9 +47,9 @@ namespace CSharpExample
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
-            foreach(PurchaseApiSelection explore in Enum.GetValues(typeof(PurchaseApiSelection)))
+            foreach(PurchaseApiSelection selection in Enum.GetValues(typeof(PurchaseApiSelection)))
             {
-                _purchaseApiSelectionComboBox.Items.Add(explore);
+                _purchaseApiSelectionComboBox.Items.Add(selection);
             }
             // Setting the index fires SelectedIndexChanged, which sets the initial enabled state
             // of the optional fields. It must come after the items are added.

@@ -8,7 +8,7 @@ namespace CSharpExample
 {
     public class TabSimulator : Form
     {
-        private readonly ITerminalAdapter _termainalAdapter;
+        private readonly ITerminalAdapter _terminalAdapter;
         private readonly ITerminalAdapterTabCompletion _ttaTabCompletion;
 
         private TextBox _txtTabLimit;
@@ -35,12 +35,12 @@ namespace CSharpExample
             // One adapter instance serves the whole form, so its event handlers stay subscribed
             // for the form's lifetime.
             var posInformation = new POSInformation("ACME", "ACME POS", "1.2.3", "123 Happy Lane");
-            _termainalAdapter = new TerminalAdapter(posInformation);
+            _terminalAdapter = new TerminalAdapter(posInformation);
             // The handlers are attached before any tab can be opened, so no result of the first
             // OpenTab call is missed.
-            _termainalAdapter.ErrorOccured += ErrorOccurredOpenTab;
-            _termainalAdapter.ReceiptReturned += ReceiptReturnedOpenTab;
-            _termainalAdapter.TransactionCompleted += TransactionCompleteOpenTab;
+            _terminalAdapter.ErrorOccured += ErrorOccurredOpenTab;
+            _terminalAdapter.ReceiptReturned += ReceiptReturnedOpenTab;
+            _terminalAdapter.TransactionCompleted += TransactionCompleteOpenTab;
 
             _ttaTabCompletion = new TerminalAdapterTabCompletion();
         }
@@ -71,7 +71,7 @@ namespace CSharpExample
             // OpenTab returns nothing here; the outcome arrives through the three events attached
             // in the constructor. Text that is not a whole number makes Convert.ToInt32 throw, and
             // nothing in this handler catches it.
-            _termainalAdapter.OpenTab(Convert.ToInt32(_txtTabLimit.Text));
+            _terminalAdapter.OpenTab(Convert.ToInt32(_txtTabLimit.Text));
         }
 
         private void _btnCloseTab_Click(object sender, EventArgs e)
