@@ -75,7 +75,7 @@ namespace Mivolin.Integ
 		{
 			// The overload without merchant and terminal IDs leaves their choice to
 			// EasyclaimTransactionRequest.
-			var request = new EasyclaimTransactionRequest("bulkbill", payload, rightsAssigned, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.BULK_BILL, payload, rightsAssigned, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 
@@ -93,7 +93,7 @@ namespace Mivolin.Integ
 		{
 			// The same "bulkbill" kind as BulkBillClaim, addressed to an explicit merchant and
 			// terminal.
-			var request = new EasyclaimTransactionRequest("bulkbill", merchantID, terminalID, payload, rightsAssigned, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.BULK_BILL, merchantID, terminalID, payload, rightsAssigned, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 
@@ -105,7 +105,7 @@ namespace Mivolin.Integ
 		public ITransactionResult FullyPaidClaim(string payload)
 		{
 			// Fully paid claims always pass rightsAssigned as false.
-			var request = new EasyclaimTransactionRequest("fullypaid", payload, false, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.FULLY_PAID, payload, false, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 
@@ -118,7 +118,7 @@ namespace Mivolin.Integ
 		/// <param name="payload">Payload.</param>
 		public ITransactionResult FullyPaidClaimMidTid(string merchantID, string terminalID, string payload)
 		{
-			var request = new EasyclaimTransactionRequest("fullypaid", merchantID, terminalID, payload, false, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.FULLY_PAID, merchantID, terminalID, payload, false, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 
@@ -130,7 +130,7 @@ namespace Mivolin.Integ
 		public ITransactionResult PartPaidClaim(string payload)
 		{
 			// Part paid claims also always pass rightsAssigned as false.
-			var request = new EasyclaimTransactionRequest("partpaid", payload, false, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.PART_PAID, payload, false, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 
@@ -144,7 +144,7 @@ namespace Mivolin.Integ
 		[CoverageEx]
 		public ITransactionResult PartPaidClaimMidTid(string merchantID, string terminalID, string payload)
 		{
-			var request = new EasyclaimTransactionRequest("partpaid", merchantID, terminalID, payload, false, _posInformation);
+			var request = new EasyclaimTransactionRequest(EasyclaimTransactionRequest.PART_PAID, merchantID, terminalID, payload, false, _posInformation);
 			return ProcessEasyClaim(request);
 		}
 

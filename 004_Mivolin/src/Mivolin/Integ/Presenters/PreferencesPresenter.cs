@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using Mivolin.Common.Utility;
+using Mivolin.Integ.Common.Settings;
 using Mivolin.Integ.Domain.Utilities;
 using log4net;
 
@@ -140,20 +141,20 @@ namespace Mivolin.Integ.Presenters
         public void CloseClicked()
         {
             SaveFileWatcherConfiguration();
-            SaveConfigItem("PrinterType");
+            SaveConfigItem(ConfigItemNames.PRINTER_TYPE);
         }
 
         private void SavePairingConfiguration()
         {
-            SaveConfigItem("PairingMode");
-            SaveConfigItem("DefaultTerminalID");            
-            SaveConfigItem("DefaultMerchantID");
-            SaveConfigItem("PosName");
-            SaveConfigItem("PrinterType");
+            SaveConfigItem(ConfigItemNames.PAIRING_MODE);
+            SaveConfigItem(ConfigItemNames.DEFAULT_TERMINAL_ID);            
+            SaveConfigItem(ConfigItemNames.DEFAULT_MERCHANT_ID);
+            SaveConfigItem(ConfigItemNames.POSNAME);
+            SaveConfigItem(ConfigItemNames.PRINTER_TYPE);
 
             // Reads MerchantID and TerminalID, not the Default values just saved; the shared value
             // is emptied when either is empty.
-            SaveMidTidToSharedRegistryLocation(GetConfigValue("MerchantID"), GetConfigValue("TerminalID")); // as this is used by the file watcher it needs to be in sync with the pairing config
+            SaveMidTidToSharedRegistryLocation(GetConfigValue(ConfigItemNames.MERCHANT_ID), GetConfigValue(ConfigItemNames.TERMINAL_ID)); // as this is used by the file watcher it needs to be in sync with the pairing config
         }
 
         private void SaveFileWatcherConfiguration()
@@ -168,7 +169,7 @@ namespace Mivolin.Integ.Presenters
 
             if (FileWatcherAvailableOnPlatform && AdminUser())
             {
-                SaveConfigItem("FileWatcherInterfaceEnabled");
+                SaveConfigItem(ConfigItemNames.FILEWATCHER_INTERFACE_ENABLED);
             }
 
             // Runs even for non-admins, so a watcher that is enabled and has merchant, terminal
@@ -199,7 +200,7 @@ namespace Mivolin.Integ.Presenters
             var midTidVal = string.Empty;
             if (!string.IsNullOrEmpty(mid) && !string.IsNullOrEmpty(tid))
                 midTidVal = String.Format("{0},{1}", mid, tid);
-            SaveConfigItem<string>("SharedMidTid", midTidVal);
+            SaveConfigItem<string>(ConfigItemNames.SHARED_MID_TID, midTidVal);
         }
 
         /// <summary>
@@ -270,7 +271,7 @@ namespace Mivolin.Integ.Presenters
             else
             {
                 // Any pairing mode other than "MachineBased" is shown as user paired.
-                _view.KeyStatus = _config.PairingMode.Equals("MachineBased") ? "Computer paired" : "User paired";
+                _view.KeyStatus = _config.PairingMode.Equals(XmlConfigProvider.MachineBased) ? "Computer paired" : "User paired";
             }
         }
 

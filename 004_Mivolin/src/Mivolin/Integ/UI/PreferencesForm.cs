@@ -3,6 +3,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Mivolin.Common.Utility;
 using Mivolin.Common.Utility.CompactFramework.Hacks;
+using Mivolin.Integ.Domain.Printing;
+using Mivolin.Integ.Domain.Utilities;
 using Mivolin.Integ.Presenters;
 
 namespace Mivolin.Integ.UI
@@ -162,9 +164,9 @@ namespace Mivolin.Integ.UI
       this._txtTerminalID.Leave += (sender, e) => Presenter.WarnToPairTerminalAgainTID();
       AddRow(this._lblPosName, "POS name:", this._txtPosName, 68);
       AddRow(this._lblPrinterType, "Printer:", this._cboPrinterType, 96);
-      this._cboPrinterType.Items.AddRange(new object[] { "", "POS", "TERMINAL" });
+      this._cboPrinterType.Items.AddRange(new object[] { "", TransactionPrinter.LOCAL, TransactionPrinter.TERMINAL });
       AddRow(this._lblPairingMode, "Pairing:", this._cboPairingMode, 124);
-      this._cboPairingMode.Items.AddRange(new object[] { "UserBased", "MachineBased" });
+      this._cboPairingMode.Items.AddRange(new object[] { XmlConfigProvider.UserBased, XmlConfigProvider.MachineBased });
       // 
       // _lblKeyStatus
       // 

@@ -20,7 +20,7 @@ namespace Mivolin.Integ.Domain.Printing
         /// </summary>
         public void Print(Receipt receipt)
         {
-            if (_config.PrinterType == "POS")
+            if (_config.PrinterType == TransactionPrinter.LOCAL)
                 _comCaller.Call("MivolinTerminalCOMPrinter", "Print", receipt);
         }
     }

@@ -19,10 +19,10 @@ namespace Mivolin.Integ.Domain.Utilities
         public string PairingMode
         {
             // Any stored value other than exactly "MachineBased" is reported as "UserBased".
-            get { return IsMachinePairing() ? "MachineBased" : "UserBased"; }
+            get { return IsMachinePairing() ? XmlConfigProvider.MachineBased : XmlConfigProvider.UserBased; }
             // Values other than exactly "MachineBased" are stored as "UserBased", so only two
             // modes ever reach the XML store.
-            set { xmlCfgProvider.PairingMode = value == "MachineBased" ? "MachineBased" : "UserBased"; }
+            set { xmlCfgProvider.PairingMode = value == XmlConfigProvider.MachineBased ? XmlConfigProvider.MachineBased : XmlConfigProvider.UserBased; }
         }
 
         public string IntegrationServerBaseURL
@@ -229,7 +229,7 @@ namespace Mivolin.Integ.Domain.Utilities
         /// </summary>
         private bool IsMachinePairing()
         {
-            return "MachineBased" == xmlCfgProvider.PairingMode;
+            return XmlConfigProvider.MachineBased == xmlCfgProvider.PairingMode;
         }
 
         /// <summary>

@@ -5,6 +5,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 using Mivolin.Common.Network;
+using Mivolin.Common.Utility;
 using Mivolin.Integ.Domain.Utilities.LogUpload;
 
 namespace Mivolin.Integ.Domain.Utilities
@@ -30,7 +31,7 @@ namespace Mivolin.Integ.Domain.Utilities
 
         public IHttpResponse PostWebRequest(string uri, string parameters)
         {
-            return Send(() => _requestFactory.BasicRequest(uri), "POST", parameters, FORM_CONTENT_TYPE, null, null);
+            return Send(() => _requestFactory.BasicRequest(uri), HTTP.POST, parameters, FORM_CONTENT_TYPE, null, null);
         }
 
         public IHttpResponse PostWebRequestLongTimeout(string uri, string parameters, NameValueCollection headers)
@@ -40,7 +41,7 @@ namespace Mivolin.Integ.Domain.Utilities
 
         public IHttpResponse PostWebRequestLongTimeout(string uri, string parameters, NameValueCollection headers, string contentType)
         {
-            return Send(() => _requestFactory.BasicRequest(uri), "POST", parameters, contentType, headers, LONG_TIMEOUT);
+            return Send(() => _requestFactory.BasicRequest(uri), HTTP.POST, parameters, contentType, headers, LONG_TIMEOUT);
         }
 
         public IHttpResponse GetWebRequest(string uri)
@@ -55,7 +56,7 @@ namespace Mivolin.Integ.Domain.Utilities
 
         public IHttpResponse DeleteWebRequest(string uri)
         {
-            return Send(() => _requestFactory.BasicRequest(uri), "DELETE", null, null, null, null);
+            return Send(() => _requestFactory.BasicRequest(uri), HTTP.DELETE, null, null, null, null);
         }
 
         public IHttpResponse PostFileWebRequest(string uri, FileInfo filename)
@@ -65,7 +66,7 @@ namespace Mivolin.Integ.Domain.Utilities
 
         public IHttpResponse PostWebRequestNoTimeout(string uri, string parameters)
         {
-            return Send(() => _requestFactory.BasicRequest(uri), "POST", parameters, FORM_CONTENT_TYPE, null, Timeout.Infinite);
+            return Send(() => _requestFactory.BasicRequest(uri), HTTP.POST, parameters, FORM_CONTENT_TYPE, null, Timeout.Infinite);
         }
 
         /// <summary>

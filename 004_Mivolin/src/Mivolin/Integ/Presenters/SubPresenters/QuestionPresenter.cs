@@ -73,7 +73,7 @@ namespace Mivolin.Integ.Presenters.SubPresenters
             // These two answers belong to a local retry question and never reach the terminal;
             // this assumes a retry question is current, since a null _retryQuestion would throw
             // here.
-            if ("Stop" == answer || "Try Again" == answer)
+            if (RetryQuestion.STOP_ANSWER == answer || RetryQuestion.RETRY_ANSWER == answer)
             {
                 _retryQuestion.CallDelegate(answer);
                 // Cleared after use so a repeated click cannot run the same retry or stop callback

@@ -3,6 +3,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using Mivolin.Common.Network;
+using Mivolin.Common.Utility;
 
 namespace Mivolin.Integ.Domain.Utilities.LogUpload
 {
@@ -27,7 +28,7 @@ namespace Mivolin.Integ.Domain.Utilities.LogUpload
             var tail = Encoding.UTF8.GetBytes(string.Format("\r\n--{0}--\r\n", boundary));
 
             var request = _requestFactory.BasicRequest(url);
-            request.Method = "POST";
+            request.Method = HTTP.POST;
             request.ContentType = "multipart/form-data; boundary=" + boundary;
             request.ContentLength = head.Length + file.Length + tail.Length;
             using (var stream = request.GetRequestStream())
