@@ -90,7 +90,7 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             // Only a Result equal to "APPROVED" counts as success; the comparison is
             // case-sensitive, so "Approved" fails.
             if (VisualBasic.CompilerServices.Operators.ConditionalCompareObjectNotEqual(
-                    NewLateBinding.LateGet(NewLateBinding.LateGet(transactionResult, null, "GetTransaction", new object[0], null, null, null), null, "Result", new object[0], null, null, null), "APPROVED", false))
+                    NewLateBinding.LateGet(NewLateBinding.LateGet(transactionResult, null, "GetTransaction", new object[0], null, null, null), null, "Result", new object[0], null, null, null), Mivolin.Integ.Domain.Transaction.APPROVED, false))
                 return false;
             return true;
         }
