@@ -26,7 +26,7 @@ namespace Mivolin.Common.IO
         /// </summary>
         /// <param name="path">The path</param>
         /// <returns>Path string with seperator in the end</returns>
-        public static string AddSepertaorAtEnd(string path)
+        public static string AddSeparatorAtEnd(string path)
         {
             // Only the last character is compared with the primary separator, so C:\Logs becomes
             // C:\Logs\ while C:\Logs\ is unchanged; an empty string throws because index -1 is

@@ -9,7 +9,7 @@ namespace Mivolin.Common.IO
 {
     public interface IFileManager
     {
-        void DeleteFolder(string folderToDelete, bool recusive);
+        void DeleteFolder(string folderToDelete, bool recursive);
         void CreateFolder(string folderPath);
         void DeleteFile(string filename);
         void CreateFile(string filename, string text);

@@ -8,7 +8,7 @@ namespace Mivolin.Common.XML
 {
     public interface IXmlDownloader
     {
-        IList<string> DownloadFileForNodeList(string xmlFileToDownlaod, string xpath);
-        string DownloadFileForSingleNode(string xmlFileToDownlaod, string xpath);
+        IList<string> DownloadFileForNodeList(string xmlFileToDownload, string xpath);
+        string DownloadFileForSingleNode(string xmlFileToDownload, string xpath);
     }
 }

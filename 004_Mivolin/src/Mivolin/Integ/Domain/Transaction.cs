@@ -13,7 +13,7 @@ namespace Mivolin.Integ.Domain
     public class Transaction : ITransaction
     {
         private string _id = string.Empty;
-        private bool _hasQuesion = false;
+        private bool _hasQuestion = false;
         private List<string> _answers = new List<string>();
         private Question _question;
         private string _status = string.Empty;
@@ -107,7 +107,7 @@ namespace Mivolin.Integ.Domain
 
         public bool HasQuestion
         {
-            get { return _hasQuesion; }
+            get { return _hasQuestion; }
         }
 
         public Question Question
@@ -116,7 +116,7 @@ namespace Mivolin.Integ.Domain
             set
             {
                 _question = value;
-                _hasQuesion = (_question != null && !String.IsNullOrEmpty(_question.Text));
+                _hasQuestion = (_question != null && !String.IsNullOrEmpty(_question.Text));
             }
         }
 

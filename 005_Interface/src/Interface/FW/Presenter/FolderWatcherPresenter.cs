@@ -233,7 +233,7 @@ namespace Interface.FW.Presenter
             if(_watching) return;
             _watching = true;
             HookUpTTAEvents();
-            path = Dir.AddSepertaorAtEnd(path);
+            path = Dir.AddSeparatorAtEnd(path);
             _folderPath = path;
             
             _fileWriter.FolderPath = path;

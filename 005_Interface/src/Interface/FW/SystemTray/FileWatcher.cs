@@ -98,7 +98,7 @@ namespace Interface.FW.SystemTray
         /// </summary>
         private static void StopWatching(object sender, EventArgs e)
         {
-            _fileManager.CreateFile(Dir.AddSepertaorAtEnd(_folderPath) + FileNames.SHUTDOWN_FILENAME, FileNames.SHUTDOWN_FILENAME);
+            _fileManager.CreateFile(Dir.AddSeparatorAtEnd(_folderPath) + FileNames.SHUTDOWN_FILENAME, FileNames.SHUTDOWN_FILENAME);
         }
     }
 }

@@ -18,7 +18,7 @@ namespace Mivolin.Integ.Domain.RequestManagers
             get { return MivolinRequestType.AfterpayActivatedDevice; }
         }
 
-        public override Response ProcessRequest(Request activateDeviceFequest)
+        public override Response ProcessRequest(Request activateDeviceRequest)
         {
             try
             {

@@ -35,7 +35,7 @@ namespace Mivolin.Integ.Domain.Utilities
         {
             _config.FileWatcherInterfaceEnabled = false;
             _fileManager.CreateFolder(_config.FileWatcherDirectory);
-            _fileManager.CreateFile(Dir.AddSepertaorAtEnd(_config.FileWatcherDirectory) + SHUTDOWN_FILENAME, SHUTDOWN_FILENAME);
+            _fileManager.CreateFile(Dir.AddSeparatorAtEnd(_config.FileWatcherDirectory) + SHUTDOWN_FILENAME, SHUTDOWN_FILENAME);
         }
     }
 }

@@ -18,9 +18,9 @@ namespace Mivolin.Integ.Domain.RequestManagers.Requests
         /// </summary>
         protected Transaction _transaction = new Transaction();
 
-        public Request(Transaction tranasction)
+        public Request(Transaction transaction)
         {
-            _transaction = tranasction;
+            _transaction = transaction;
         }
 
         public Request(string merchantID, string terminalID)
