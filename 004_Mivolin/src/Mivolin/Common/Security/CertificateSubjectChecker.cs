@@ -29,11 +29,11 @@ namespace Mivolin.Common.Security
         private static string RetrieveCN(string subject)
         {
             var splitSubject = subject.Split(',');
-            foreach (var array in splitSubject)
+            foreach (var subjectPart in splitSubject)
             {
-                if (EqualsRegex.IsMatch(array))
+                if (EqualsRegex.IsMatch(subjectPart))
                 {
-                    var match = EqualsRegex.Match(array);
+                    var match = EqualsRegex.Match(subjectPart);
                     if (match.Groups[1].Value.Trim() == "CN")
                     {
                         // Spaces around the key are trimmed, but the value is returned as it
