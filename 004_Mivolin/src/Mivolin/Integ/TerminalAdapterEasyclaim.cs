@@ -66,9 +66,9 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Bulks the bill claim.
+		/// Sends a bulk bill claim.
 		/// </summary>
-		/// <returns>The bill claim.</returns>
+		/// <returns>The claim's result.</returns>
 		/// <param name="payload">Payload.</param>
 		/// <param name="rightsAssigned">If set to <c>true</c> rights assigned.</param>
 		public ITransactionResult BulkBillClaim(string payload, bool rightsAssigned)
@@ -80,11 +80,11 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Bulks the bill claim mid tid.
+		/// Sends a bulk bill claim for the given merchant and terminal.
 		/// </summary>
-		/// <returns>The bill claim mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The claim's result.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="payload">Payload.</param>
 		/// <param name="rightsAssigned">If set to <c>true</c> rights assigned (if true do not
 		/// use the payload for MBS because this data would be unused).</param>
@@ -98,9 +98,9 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Fullies the paid claim.
+		/// Sends a fully paid claim.
 		/// </summary>
-		/// <returns>The paid claim.</returns>
+		/// <returns>The claim's result.</returns>
 		/// <param name="payload">Payload.</param>
 		public ITransactionResult FullyPaidClaim(string payload)
 		{
@@ -110,11 +110,11 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Fullies the paid claim mid tid.
+		/// Sends a fully paid claim for the given merchant and terminal.
 		/// </summary>
-		/// <returns>The paid claim mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The claim's result.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="payload">Payload.</param>
 		public ITransactionResult FullyPaidClaimMidTid(string merchantID, string terminalID, string payload)
 		{
@@ -123,9 +123,9 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Partlies the paid claim.
+		/// Sends a part paid claim.
 		/// </summary>
-		/// <returns>The paid claim.</returns>
+		/// <returns>The claim's result.</returns>
 		/// <param name="payload">Payload.</param>
 		public ITransactionResult PartPaidClaim(string payload)
 		{
@@ -135,11 +135,11 @@ namespace Mivolin.Integ
 		}
 
 		/// <summary>
-		/// Partlies the paid claim mid tid.
+		/// Sends a part paid claim for the given merchant and terminal.
 		/// </summary>
-		/// <returns>The paid claim mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The claim's result.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="payload">Payload.</param>
 		[CoverageEx]
 		public ITransactionResult PartPaidClaimMidTid(string merchantID, string terminalID, string payload)

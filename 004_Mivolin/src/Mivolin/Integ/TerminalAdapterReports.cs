@@ -68,9 +68,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Request summary report by Date and Mid Tid.
         /// </summary>
-        /// <returns>The report summary mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The report summary.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport ReconciliationReportSummaryMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {
@@ -87,9 +87,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Request detailed report by Date and Mid Tid.
         /// </summary>
-        /// <returns>The report detailed mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The report detailed.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport ReconciliationReportDetailedMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {
@@ -138,9 +138,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Requests the transaction detailed report by Date and Mid Tid.
         /// </summary>
-        /// <returns>The detailed report mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The detailed report.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport TransactionDetailedReportMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {
@@ -189,9 +189,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Request Transaction Reconciliation Report Claims with Mid and Tid.
         /// </summary>
-        /// <returns>The claims reconciliation report mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The claims reconciliation report.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport HealthpointClaimsReconciliationReportMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {
@@ -208,9 +208,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Request Transaction Reconciliation Report Payments with Mid and Tid.
         /// </summary>
-        /// <returns>The payments reconciliation report mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The payments reconciliation report.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport HealthpointPaymentsReconciliationReportMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {
@@ -227,9 +227,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Request Transaction Summary Report with Mid and Tid.
         /// </summary>
-        /// <returns>The summary report mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The summary report.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         /// <param name="yyyyMMdd">Date string representation (yyyyMMdd).</param>
         public IReport TransactionSummaryReportMidTid(string merchantID, string terminalID, string yyyyMMdd)
         {

@@ -42,9 +42,9 @@ namespace Mivolin.Integ
         /// <summary>
         /// Manually settles with Mid Tid.
         /// </summary>
-        /// <returns>The settle mid tid.</returns>
-        /// <param name="merchantID">Merchant I.</param>
-        /// <param name="terminalID">Terminal I.</param>
+        /// <returns>The settle.</returns>
+        /// <param name="merchantID">Merchant ID.</param>
+        /// <param name="terminalID">Terminal ID.</param>
         public ISettlementResult ManuallySettleMidTid(string merchantID, string terminalID)
         {
             var request = new Request(merchantID, terminalID);

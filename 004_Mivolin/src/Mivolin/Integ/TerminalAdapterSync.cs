@@ -77,9 +77,9 @@ namespace Mivolin.Integ
 		/// <summary>
 		/// Purchases Mid Tid.
 		/// </summary>
-		/// <returns>The purchase mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The purchase.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="amountInCents">Amount in cents.</param>
 		/// <param name="cashOutInCents">Cash out in cents.</param>
 		public ITransactionResult PurchaseMidTid(string merchantID, string terminalID, int amountInCents, int cashOutInCents)
@@ -101,9 +101,9 @@ namespace Mivolin.Integ
 		/// <summary>
 		/// Refunds Mid Tid.
 		/// </summary>
-		/// <returns>The refund mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The refund.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="amountInCents">Amount in cents.</param>
 		public ITransactionResult RefundMidTid(string merchantID, string terminalID, int amountInCents)
 		{
@@ -124,9 +124,9 @@ namespace Mivolin.Integ
 		/// <summary>
 		/// Opens the tab mid tid.
 		/// </summary>
-		/// <returns>The tab mid tid.</returns>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <returns>The tab.</returns>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="tabLimitInCents">Tab limit in cents.</param>
 		public ITransactionResult OpenTabMidTid(string merchantID, string terminalID, int tabLimitInCents)
 		{
@@ -138,8 +138,8 @@ namespace Mivolin.Integ
 		/// </summary>
 		/// <returns>The request.</returns>
 		/// <param name="requestType">Request type.</param>
-		/// <param name="merchantID">Merchant I.</param>
-		/// <param name="terminalID">Terminal I.</param>
+		/// <param name="merchantID">Merchant ID.</param>
+		/// <param name="terminalID">Terminal ID.</param>
 		/// <param name="amountInCents">Amount in cents.</param>
 		/// <param name="cashOutInCents">Cash out in cents.</param>
 		private ITransactionResult ProcessRequest(StartRequestType requestType, string merchantID, string terminalID, int amountInCents, int cashOutInCents)
