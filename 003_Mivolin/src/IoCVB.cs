@@ -21,9 +21,9 @@ namespace Mivolin.Terminal.Adapter.RMS.Interface
             return Container.Resolve<T>();
         }
 
-        public static void Initialise(object container)
+        public static void Initialise(IWindsorContainer container)
         {
-            _container = (IWindsorContainer)container;
+            _container = container;
         }
     }
 }
