@@ -328,14 +328,13 @@ namespace Interface.FW.Presenter
                     // renamed to complete only after its response exists.
                     _fileWriter.TransactionComplete(transaction, Request.PosFileNameReference,
                         Request.ReturnTipAmount, seqNumber);
-                    _transactionCompletedReset.Set();
                 }
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing transaction completed message", ex);
                     _responseWriteFailed = true;
-                    _transactionCompletedReset.Set();
                 }
+                _transactionCompletedReset.Set();
             });
         }
 
@@ -352,16 +351,15 @@ namespace Interface.FW.Presenter
                 try
                 {
                     _fileWriter.ErrorOccurred(error, posFileNameReference, seqNumber);
-                    // An error ends the wait just as a completion does; when called from the catch
-                    // block in ProcessRequest, nothing is waiting on it.
-                    transactionCompletedReset.Set();
                 }
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing transaction error message", ex);
                     _responseWriteFailed = true;
-                    transactionCompletedReset.Set();
                 }
+                // An error ends the wait just as a completion does; when called from the catch
+                // block in ProcessRequest, nothing is waiting on it.
+                transactionCompletedReset.Set();
             });
         }
 
@@ -375,16 +373,15 @@ namespace Interface.FW.Presenter
                 try
                 {
                     _fileWriter.ContinueLastTransaction(posFileNameReferenceToContinue, posFileNameReference, seqNumber);
-                    // Releases the wait in the ContinueLastTransaction branch of ProcessRequest,
-                    // not the completion event.
-                    _continueLastTransactionReset.Set();
                 }
                 catch (Exception ex)
                 {
                     _logger.Info("Error occured while writing last transaction resumed message", ex);
                     _responseWriteFailed = true;
-                    _continueLastTransactionReset.Set();
                 }
+                // Releases the wait in the ContinueLastTransaction branch of ProcessRequest,
+                // not the completion event.
+                _continueLastTransactionReset.Set();
             });
         }
     }
