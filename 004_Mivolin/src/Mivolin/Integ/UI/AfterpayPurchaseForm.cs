@@ -79,9 +79,9 @@ namespace Mivolin.Integ.UI
 
     void KeyboardBtnClick(object sender, EventArgs e)
     {
-      // Keyboard input stops at 16 characters, so a selection can't be replaced once the box is
-      // full.
-      if (_txtAfterpayCode.Text.Length < _barCodeMaxLength)
+      // Keyboard input stops at 16 characters, matching the trim in the text-changed handler; a
+      // key typed over a selection is still taken.
+      if (_txtAfterpayCode.Text.Length - _txtAfterpayCode.SelectionLength < _barCodeMaxLength)
       {
         string keyChar = ((Button) sender).Text;
         var caretPos = _txtAfterpayCode.SelectionStart;
